@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using System.Linq;
+using PimsGOalgorithm;
+using PimsGOxlp;
+using Xunit;
+
+namespace PimsGOManagedLibrary.Tests
+{
+    public class OptionClassesTests
+    {
+        static T[] Slice<T>(T[] a, int from, int length)
+        {
+            T[] s = new T[length];
+            Array.Copy(a, from, s, 0, length);
+            return s;
+        }
+
+        [Fact]
+        public void FullArraysRoundTripThroughTheClassesAsTheOptionsFormSplitsThem()
+        {
+            var gen = new GPoolGenerationControl();
+            var alg = new GPoolAlgorithmControl();
+            int[] iDflt = gen.DefaultIntOptionsArray.Concat(alg.DefaultIntOptionsArray).Concat(alg.AlgBoundUpdateControls.DefaultIntOptionsArray).ToArray();
+            double[] dDflt = gen.DefaultDbleOptionsArray.Concat(alg.DefaultDbleOptionsArray).Concat(alg.AlgBoundUpdateControls.DefaultDbleOptionsArray).ToArray();
+            int[] iOpt = iDflt.Select((v, i) => i % 2).ToArray();
+            double[] dOpt = dDflt.Select((v, i) => i + 0.5).ToArray();
+            int gi = GPoolGenerationControl.IntOptArrayLength, gd = GPoolGenerationControl.DbleOptArrayLength;
+            int ai = GPoolAlgorithmControl.IntOptArrayLength, ad = GPoolAlgorithmControl.DbleOptArrayLength;
+            int bi = GPoolAlgBoundUpdControl.IntOptArrayLength, bd = GPoolAlgBoundUpdControl.DbleOptArrayLength;
+
+            gen = new GPoolGenerationControl(Slice(iOpt, 0, gi), Slice(iDflt, 0, gi), Slice(dOpt, 0, gd), Slice(dDflt, 0, gd));
+            alg = new GPoolAlgorithmControl(Slice(iOpt, gi, ai), Slice(iDflt, gi, ai), Slice(dOpt, gd, ad), Slice(dDflt, gd, ad));
+            alg.AlgBoundUpdateControls.SetActiveAndDefaultOptionsArrays(Slice(iOpt, gi + ai, bi), Slice(iDflt, gi + ai, bi),
+                Slice(dOpt, gd + ad, bd), Slice(dDflt, gd + ad, bd));
+
+            Assert.Equal(dOpt[GPoolGenerationControl.IdxD_InitialNLPObjLowerBound], gen.InitialNLPObjLowerBound);
+            Assert.Equal(dOpt[gd + GPoolAlgorithmControl.IdxD_MultiStartMinPlotValue], alg.MultiStartMinPlotValue);
+            Assert.Equal((GPoolAlgBoundUpdControl.UpdateSelectionFilterType)iOpt[gi + ai + GPoolAlgBoundUpdControl.IdxI_FilterCriterionPriority],
+                alg.AlgBoundUpdateControls.FilterCriterionPriority);
+            int[] iBack = new int[iOpt.Length];
+            double[] dBack = new double[dOpt.Length];
+            gen.ActiveIntOptionsArray.CopyTo(iBack, 0);
+            gen.ActiveDbleOptionsArray.CopyTo(dBack, 0);
+            alg.ActiveIntOptionsArray.CopyTo(iBack, gi);
+            alg.ActiveDbleOptionsArray.CopyTo(dBack, gd);
+            alg.AlgBoundUpdateControls.ActiveIntOptionsArray.CopyTo(iBack, gi + ai);
+            alg.AlgBoundUpdateControls.ActiveDbleOptionsArray.CopyTo(dBack, gd + ad);
+            Assert.Equal(iOpt, iBack);
+            Assert.Equal(dOpt, dBack);
+        }
+
+        [Fact]
+        public void PropertyEditShowsInTheActiveArray()
+        {
+            var alg = new GPoolAlgorithmControl();
+            alg.MultiStartStrategy = GPoolAlgorithmControl.eMultiStartStrategy.AllNLPMultiStarts;
+            alg.AlgBoundUpdateControls.DropInactiveNRLT = true;
+            Assert.Equal(3, alg.ActiveIntOptionsArray[GPoolAlgorithmControl.IdxI_MultiStartStrategy]);
+            Assert.Equal(1, alg.AlgBoundUpdateControls.ActiveIntOptionsArray[GPoolAlgBoundUpdControl.IdxI_DropInactiveNRLT]);
+        }
+
+        [Fact]
+        public void PatchedMultiStartSlicesReachThePropertiesInMultiStartFormOrder()
+        {
+            var a = new GPoolAlgorithmControl();
+            int[] ms = Enumerable.Range(101, GPoolAlgorithmControl.NumIntMultiStartOptionEntries).ToArray();
+            double[] msd = Enumerable.Range(1, GPoolAlgorithmControl.NumDblMultiStartOptionEntries).Select(i => i + 0.5).ToArray();
+            Array.Copy(ms, 0, a.ActiveIntOptionsArray, GPoolAlgorithmControl.IdxI_MultiStart1stNLPLimit, ms.Length);
+            Array.Copy(msd, 0, a.ActiveDbleOptionsArray, GPoolAlgorithmControl.IdxD_MultiStartDistFactor, msd.Length);
+            a.SetOptionsFromArrays();
+            Assert.Equal(ms, new[] { a.MultiStart1stNLPLimit, a.MultiStartNon1stNLPLimit, a.MultiStartMaxSolverTime,
+                a.MultiStartMaxSolverNoImprove, a.MultiStartRandSeed, a.MultiStartPointDistFunc, a.MultiStarVarToRandomize,
+                a.MultiStartMaxLocalSave, a.MultiStartMaxTrialPoints, a.MultiStartMeritFilter, a.MultiStartDistFilter,
+                a.MultiStartBasinOverlap, a.MultiStartK1, a.MultiStartK2, a.MultiStartWaitCycle, a.MultiStartCompareAlg,
+                a.MultiStartLinearMerit, a.MultiStartShowPlot });
+            Assert.Equal(msd, new[] { a.MultiStartDistFactor, a.MultiStartBasinDecrease, a.MultiStartThresholdDecrease,
+                a.MultiStartCompareTol, a.MultiStartMinPlotValue, a.MultiStartYAxisMinFixed, a.MultiStartYAxisMinValue });
+        }
+
+        [Fact]
+        public void ResetGivesDefaultsAndCancelGivesTheValuesAtConstruction()
+        {
+            var b = new GPoolAlgBoundUpdControl();
+            int[] opt = b.DefaultIntOptionsArray.ToArray();
+            opt[GPoolAlgBoundUpdControl.IdxI_NumberBoundUpdatePasses] = 7;
+            b.SetActiveAndDefaultOptionsArrays(opt, b.DefaultIntOptionsArray, new double[] { 1, 2, 3, 4 }, b.DefaultDbleOptionsArray);
+            b.NumberBoundUpdatePasses = 9;
+            b.ObjContributionCriterionThreshold = 5;
+            b.RestoreInitialParams();
+            Assert.Equal(7, b.NumberBoundUpdatePasses);
+            Assert.Equal(2, b.ObjContributionCriterionThreshold);
+            b.SetParamsToDefaults();
+            Assert.Equal(20, b.NumberBoundUpdatePasses);
+            Assert.Equal(0, b.ObjContributionCriterionThreshold);
+        }
+
+        [Fact]
+        public void EvaluatorNarrowsThePoolQualityToItsFeedRangeAndNeverWidens()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "example", "HAVERLYGO001.mps")))
+                dir = Path.GetDirectoryName(dir);
+            var mgr = new XLPMgr();
+            new XMPSManager { XLPDataMgr = mgr, MPSFileSpec = Path.Combine(dir, "example", "HAVERLYGO001.mps") }.ReadMPSFile();
+            IXLPVariable q = mgr.IVariableCollection["QPOOL"];
+            q.BoundLower = 0;
+            q.BoundUpper = 10;
+            var evaluator = new GPoolGenerationControl().QBndEvaluator;
+            Assert.Equal(new[] { q }, evaluator.EvaluateQualityBounds(mgr));
+            Assert.Equal(new[] { 1.0, 3.0 }, new[] { q.BoundLower, q.BoundUpper });
+            q.BoundLower = 2;
+            evaluator.EvaluateQualityBounds(mgr);
+            Assert.Equal(new[] { 2.0, 3.0 }, new[] { q.BoundLower, q.BoundUpper });
+            mgr.RemoveEquation(mgr.IEquationCollection["PBAL"]);    // flows no longer balance: no bound follows
+            q.BoundLower = 0;
+            Assert.Empty(evaluator.EvaluateQualityBounds(mgr));
+            Assert.Equal(0, q.BoundLower);
+        }
+    }
+}

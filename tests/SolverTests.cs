@@ -9,27 +9,6 @@ namespace PimsGOManagedLibrary.Tests
 {
     public class SolverTests
     {
-        class Progress : INLPProgressStatus
-        {
-            public int Points, Solves, Plots;
-            public void LoadInitialMultiStartObjValues() { Plots++; }
-            public void StepMSPointProgress() { Points++; }
-            public void SetMaxMSPointProgress(int maxval) { }
-            public void StepMSNLPProgress() { Solves++; }
-            public void SetMaxMSNLPProgress(int maxval) { }
-            public void SetMSPointProgessComplete() { }
-            public void SetMSNLPProgressComplete() { }
-            public void ResetMSPointProgress() { }
-            public void ResetMSNLPProgress() { }
-        }
-
-        static IXLPMgr Haverly()
-        {
-            IXLPMgr m = TestModels.Haverly();
-            m.ObjectiveRow = m.IEquationCollection["PROFIT"];
-            return m;
-        }
-
         static GPoolNLPtoXSLPAdapter Service(IXLPMgr m, INLPProgressStatus progress = null)
         {
             var s = new GPoolNLPtoXSLPAdapter("", "", null, 1, progress);
@@ -41,7 +20,7 @@ namespace PimsGOManagedLibrary.Tests
         [Fact]
         public void LocalSolveOnHostSolverReturnsFeasiblePointAndItsObjective()
         {
-            IXLPMgr m = Haverly();
+            IXLPMgr m = TestModels.Haverly();
             var host = new XSLP();
             INLPSolverService s = new GOPimsSharedXSLPAdapter(host.Handle, "", "", null, 1, null);
             s.LoadBaseNLP(m, "HAVERLYGO001.mps");
@@ -62,8 +41,8 @@ namespace PimsGOManagedLibrary.Tests
         [Fact]
         public void SeededMultiStartFindsGlobalOptimumAndListsLocalOptimaBestFirst()
         {
-            var progress = new Progress();
-            var s = Service(Haverly(), progress);
+            var progress = new ProgressRecorder();
+            var s = Service(TestModels.Haverly(), progress);
             s.SetSolverOption("MS_RANDOMSEED", "7");
             s.SetSolverOption("MS_MAXSOLVE", "20");
             s.SetSolverOption("MS_COMPARETOL", 0.001.ToString());
@@ -129,7 +108,7 @@ namespace PimsGOManagedLibrary.Tests
             Assert.Equal(1, lp.SolveLP(2));
             Assert.Equal(2.0 * 3 + 5.0 / 3 * 2, lp.ObjectiveValue, 6);
             Assert.Equal(5.0 / 3, lp.ColumnValue("Y"), 6);
-            Assert.Throws<ArgumentException>(() => lp.LoadLP(Haverly()));
+            Assert.Throws<ArgumentException>(() => lp.LoadLP(TestModels.Haverly()));
         }
 
         [Fact]

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using PimsGOalgorithm;
 using PimsGOxlp;
 
 namespace PimsGOManagedLibrary.Tests
@@ -19,9 +21,40 @@ namespace PimsGOManagedLibrary.Tests
         {
             var mgr = new XLPMgr();
             new XMPSManager { XLPDataMgr = mgr, MPSFileSpec = path }.ReadMPSFile();
+            // the objective row as GOMainBetaForm.LoadXMPS picks it: OBJROW, else the first N row
+            string objRow = mgr.IOptionTable.GetOptionString("OBJROW");
+            mgr.ObjectiveRow = objRow != null ? mgr.IEquationCollection[objRow]
+                : mgr.IEquationCollection.Cast<IXLPEquation>().FirstOrDefault(e => e.EqnType == XLPEquation.EqnTypeFree);
             return mgr;
         }
 
         public static IXLPMgr Haverly() { return Read(Example("HAVERLYGO001.mps")); }
+
+        /// <summary>A model from MPS lines (objective row OBJ, maximised).</summary>
+        public static IXLPMgr FromLines(params string[] lines)
+        {
+            string path = Path.GetTempFileName();
+            File.WriteAllLines(path, lines);
+            IXLPMgr m = Read(path);
+            File.Delete(path);
+            return m;
+        }
+
+        /// <summary>Transformer and preprocess steps in the order GOMainBetaForm.BuildConvexRelaxation runs them.</summary>
+        public static GPoolPreprocess Relax(IXLPMgr model, GPoolGenerationControl gen)
+        {
+            var transformer = new GPoolTransformer(model, gen);
+            transformer.InitializeTargetXNLP();
+            transformer.PerformTransformationSuite(false);
+            var pre = new GPoolPreprocess(transformer.TransformedXNLPProblem, gen, model);
+            pre.CollectUniqueProductTerms();
+            pre.CollectBuildCollateralizationMaps();
+            pre.InitializeConvexRelaxationStructures();
+            pre.TransformOriginalNonlinearRows();
+            pre.ConstructCnvxRlxRLTRows();
+            pre.ConstructAllConvexEnvelopes();
+            pre.IdentifyCollectorColumnRows();
+            return pre;
+        }
     }
 }

@@ -155,6 +155,77 @@ namespace PimsGOxlp
             }
         }
 
+        /// <summary>Writes a problem in the format ReadMPSFile reads (products under their first factor).</summary>
+        public static void WriteMPSFile(IXLPMgr mgr, string path)
+        {
+            Func<double, string> num = d => d.ToString("R", CultureInfo.InvariantCulture);
+            var letters = new Dictionary<short, string>();
+            foreach (var kv in RowTypes)
+                letters[kv.Value] = kv.Key;
+            var rows = mgr.IEquationCollection.Cast<IXLPEquation>().ToList();
+            using (var w = new StreamWriter(path))
+            {
+                w.WriteLine("NAME          {0}", mgr.Name);
+                var options = mgr.IOptionTable as XLPOptionTable;
+                if (options != null && options.Entries.Any())
+                {
+                    w.WriteLine("OPTIONS");
+                    foreach (var kv in options.Entries)
+                        w.WriteLine("    {0}    {1}", kv.Key, kv.Value);
+                }
+                w.WriteLine("ROWS");
+                foreach (IXLPEquation e in rows)
+                    w.WriteLine(" {0}  {1}", letters[e.EqnType], e.Name);
+                w.WriteLine("COLUMNS");
+                foreach (IXLPVariable v in mgr.IVariableCollection)
+                {
+                    int n = 0;
+                    foreach (IXLPEquation e in rows)
+                    {
+                        double coef;
+                        if (e.LinearTerms.TryGetValue(v, out coef))
+                        {
+                            w.WriteLine("    {0}    {1}    {2}", v.Name, e.Name, num(coef));
+                            n++;
+                        }
+                        foreach (XLPProductTerm p in e.ProductTerms.Where(p => p.Factors[0] == v))
+                        {
+                            w.WriteLine("    {0}    {1}    ={2}*{3}", v.Name, e.Name, num(p.Coefficient),
+                                string.Join("*", p.Factors.Skip(1).Select(f => f.Name)));
+                            n++;
+                        }
+                    }
+                    if (n == 0 && rows.Count > 0)
+                        w.WriteLine("    {0}    {1}    0", v.Name, (mgr.ObjectiveRow ?? rows[0]).Name);
+                }
+                w.WriteLine("RHS");
+                foreach (IXLPEquation e in rows.Where(e => e.Rhs != 0.0))
+                    w.WriteLine("    RHS    {0}    {1}", e.Name, num(e.Rhs));
+                w.WriteLine("RANGES");
+                foreach (IXLPEquation e in rows.Where(e => e.HasRange))
+                    w.WriteLine("    RNG    {0}    {1}", e.Name, num(e.Range));
+                w.WriteLine("BOUNDS");
+                foreach (IXLPVariable v in mgr.IVariableCollection)
+                {
+                    bool freeLo = v.BoundLower <= -XLPMgr.Infinity, freeUp = v.BoundUpper >= XLPMgr.Infinity;
+                    if (v.BoundLower == v.BoundUpper)
+                        w.WriteLine(" FX BND    {0}    {1}", v.Name, num(v.BoundLower));
+                    else if (freeLo && freeUp)
+                        w.WriteLine(" FR BND    {0}", v.Name);
+                    else
+                    {
+                        if (freeLo)
+                            w.WriteLine(" MI BND    {0}", v.Name);
+                        else if (v.BoundLower != 0.0)
+                            w.WriteLine(" LO BND    {0}    {1}", v.Name, num(v.BoundLower));
+                        if (!freeUp)
+                            w.WriteLine(" UP BND    {0}    {1}", v.Name, num(v.BoundUpper));
+                    }
+                }
+                w.WriteLine("ENDATA");
+            }
+        }
+
         /// <summary>"QPOOL", "-QPOOL", "-2*QPOOL" or "Q1*Q2" times the column of the line.</summary>
         XLPProductTerm ParseProduct(IXLPMgr mgr, IXLPVariable column, string text)
         {

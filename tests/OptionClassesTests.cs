@@ -19,18 +19,17 @@ namespace PimsGOManagedLibrary.Tests
         [Fact]
         public void FullArraysRoundTripThroughTheClassesAsTheOptionsFormSplitsThem()
         {
-            var gen = new GPoolGenerationControl();
-            var alg = new GPoolAlgorithmControl();
-            int[] iDflt = gen.DefaultIntOptionsArray.Concat(alg.DefaultIntOptionsArray).Concat(alg.AlgBoundUpdateControls.DefaultIntOptionsArray).ToArray();
-            double[] dDflt = gen.DefaultDbleOptionsArray.Concat(alg.DefaultDbleOptionsArray).Concat(alg.AlgBoundUpdateControls.DefaultDbleOptionsArray).ToArray();
+            int[] iDflt;
+            double[] dDflt;
+            TestModels.DefaultArrays(out iDflt, out dDflt);
             int[] iOpt = iDflt.Select((v, i) => i % 2).ToArray();
             double[] dOpt = dDflt.Select((v, i) => i + 0.5).ToArray();
             int gi = GPoolGenerationControl.IntOptArrayLength, gd = GPoolGenerationControl.DbleOptArrayLength;
             int ai = GPoolAlgorithmControl.IntOptArrayLength, ad = GPoolAlgorithmControl.DbleOptArrayLength;
             int bi = GPoolAlgBoundUpdControl.IntOptArrayLength, bd = GPoolAlgBoundUpdControl.DbleOptArrayLength;
 
-            gen = new GPoolGenerationControl(Slice(iOpt, 0, gi), Slice(iDflt, 0, gi), Slice(dOpt, 0, gd), Slice(dDflt, 0, gd));
-            alg = new GPoolAlgorithmControl(Slice(iOpt, gi, ai), Slice(iDflt, gi, ai), Slice(dOpt, gd, ad), Slice(dDflt, gd, ad));
+            var gen = new GPoolGenerationControl(Slice(iOpt, 0, gi), Slice(iDflt, 0, gi), Slice(dOpt, 0, gd), Slice(dDflt, 0, gd));
+            var alg = new GPoolAlgorithmControl(Slice(iOpt, gi, ai), Slice(iDflt, gi, ai), Slice(dOpt, gd, ad), Slice(dDflt, gd, ad));
             alg.AlgBoundUpdateControls.SetActiveAndDefaultOptionsArrays(Slice(iOpt, gi + ai, bi), Slice(iDflt, gi + ai, bi),
                 Slice(dOpt, gd + ad, bd), Slice(dDflt, gd + ad, bd));
 

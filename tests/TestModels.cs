@@ -21,14 +21,20 @@ namespace PimsGOManagedLibrary.Tests
         {
             var mgr = new XLPMgr();
             new XMPSManager { XLPDataMgr = mgr, MPSFileSpec = path }.ReadMPSFile();
-            // the objective row as GOMainBetaForm.LoadXMPS picks it: OBJROW, else the first N row
-            string objRow = mgr.IOptionTable.GetOptionString("OBJROW");
-            mgr.ObjectiveRow = objRow != null ? mgr.IEquationCollection[objRow]
-                : mgr.IEquationCollection.Cast<IXLPEquation>().FirstOrDefault(e => e.EqnType == XLPEquation.EqnTypeFree);
+            mgr.ObjectiveRow = XMPSManager.ObjectiveRowOf(mgr);
             return mgr;
         }
 
         public static IXLPMgr Haverly() { return Read(Example("HAVERLYGO001.mps")); }
+
+        /// <summary>The host's settings arrays: the three option classes' defaults one after the other.</summary>
+        public static void DefaultArrays(out int[] ints, out double[] dbls)
+        {
+            var gen = new GPoolGenerationControl();
+            var alg = new GPoolAlgorithmControl();
+            ints = gen.DefaultIntOptionsArray.Concat(alg.DefaultIntOptionsArray).Concat(alg.AlgBoundUpdateControls.DefaultIntOptionsArray).ToArray();
+            dbls = gen.DefaultDbleOptionsArray.Concat(alg.DefaultDbleOptionsArray).Concat(alg.AlgBoundUpdateControls.DefaultDbleOptionsArray).ToArray();
+        }
 
         /// <summary>A model from MPS lines (objective row OBJ, maximised).</summary>
         public static IXLPMgr FromLines(params string[] lines)

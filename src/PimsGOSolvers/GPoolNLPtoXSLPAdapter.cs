@@ -40,6 +40,8 @@ namespace PimsGOSolvers
         double objective;
         List<double> localObjValues = new List<double>();
 
+        readonly string workDir;
+
         public GPoolNLPtoXSLPAdapter(string sysDir, string workDir, TextWriter solverLog, int summaryLevel, INLPProgressStatus progress)
             : this(new XSLP(), sysDir, workDir, solverLog, summaryLevel, progress)
         {
@@ -48,6 +50,7 @@ namespace PimsGOSolvers
         protected GPoolNLPtoXSLPAdapter(XSLP solver, string sysDir, string workDir, TextWriter solverLog, int summaryLevel, INLPProgressStatus progress)
         {
             this.solver = solver;
+            this.workDir = workDir;
             this.solverLog = solverLog;
             this.summaryLevel = summaryLevel;
             this.progress = progress;
@@ -60,6 +63,13 @@ namespace PimsGOSolvers
         public void LoadBaseNLP(IXLPMgr nlp, string name)
         {
             problemName = name;
+            if (nlp == null)
+            {
+                // no problem in memory (standalone multi-start): the model file of that name in the working directory
+                nlp = new XLPMgr();
+                new XMPSManager { XLPDataMgr = nlp, MPSFileSpec = Path.Combine(workDir, name) }.ReadMPSFile();
+                nlp.ObjectiveRow = XMPSManager.ObjectiveRowOf(nlp);
+            }
             model = nlp.Copy();
             columns = model.IVariableCollection.Cast<IXLPVariable>().ToArray();
             colIndex = Enumerable.Range(0, columns.Length).ToDictionary(j => columns[j].Name);

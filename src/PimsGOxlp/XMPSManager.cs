@@ -155,6 +155,14 @@ namespace PimsGOxlp
             }
         }
 
+        /// <summary>The objective row named by the OBJROW option, else the first C or N row.</summary>
+        public static IXLPEquation ObjectiveRowOf(IXLPMgr mgr)
+        {
+            string name = mgr.IOptionTable.GetOptionString("OBJROW");
+            return name != null ? mgr.IEquationCollection[name] : mgr.IEquationCollection.Cast<IXLPEquation>()
+                .FirstOrDefault(e => e.EqnType == XLPEquation.EqnTypeCosted || e.EqnType == XLPEquation.EqnTypeFree);
+        }
+
         /// <summary>Writes a problem in the format ReadMPSFile reads (products under their first factor).</summary>
         public static void WriteMPSFile(IXLPMgr mgr, string path)
         {

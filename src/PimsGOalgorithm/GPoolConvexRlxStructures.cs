@@ -51,9 +51,14 @@ namespace PimsGOalgorithm
         /// <summary>The generation SummaryLevel, handed on to the algorithm's listing.</summary>
         public int SummaryLevel = 1;
 
+        readonly Dictionary<IXLPVariable, GPoolWTerm> termOfW = new Dictionary<IXLPVariable, GPoolWTerm>();
+
+        /// <summary>The W term of a W column; null for other columns.</summary>
         public GPoolWTerm WTermOf(IXLPVariable w)
         {
-            return WTerms.Values.FirstOrDefault(t => t.W == w);
+            GPoolWTerm t;
+            termOfW.TryGetValue(w, out t);
+            return t;
         }
 
         double Clamp(double b)
@@ -103,6 +108,7 @@ namespace PimsGOalgorithm
                     -XLPMgr.Infinity, XLPMgr.Infinity, 0.0);
                 t = new GPoolWTerm { W = w, X = x, Y = y, FromRLT = fromRLT, FromMRLT = fromMRLT };
                 WTerms[key] = t;
+                termOfW[w] = t;
                 UpdateWBounds(t);
                 w.Value = x.Value * y.Value;
             }

@@ -45,6 +45,7 @@ static class Program
             case "environment":
                 XSLP shared = args.Contains("--shared") ? new XSLP() : null;
                 go.ShowRunGOEnvironment(shared != null ? shared.Handle.ToInt64() : 0, ref ints, ref dbls, intDefaults, dblDefaults);
+                GC.KeepAlive(shared);
                 go.GetGOExitStatus(ref status);
                 Console.WriteLine("GO exit status: " + status);
                 PrintChanges(intDefaults, ints, dblDefaults, dbls);

@@ -127,6 +127,7 @@ namespace PimsGOManagedLibrary
 		private Button AlgCancel_button;
 		private Button AlgReset_button;
 		private GroupBox CandSelectThresh_groupBox;
+		private Button NLPStrategy_button, BoundUpdateCandConfig_button, AlgorithmStrategy_button;
 		private PimsGOalgorithm.GPoolAlgBoundUpdControl algBndUpdControls;
 
         const int i_ms_MaxSolve1stCall = 0;
@@ -320,29 +321,32 @@ namespace PimsGOManagedLibrary
 			BoundRangeThresh_textbox.Text = algBndUpdControls.MinBoundRangeCriterionThreshold.ToString();
 			BoundGradientThresh_textBox.Text = algBndUpdControls.BoundGradientCriterionThreshold.ToString();
 			MaxCandidates_textbox.Text = algBndUpdControls.MaxCandidateVarListSizePct.ToString();
-			// Filter type to index: BndGradient 0, None 1, LargestBndRed 2, MinRangeBnds 3,
-			// ObjContrib 4, OnlyQSPGVars 5. This must mirror
-			// CandSelecOrderPrio_comboBox_SelectedIndexChanged. A type not listed here leaves the
-			// previous selection in place.
+			// Filter type to index: ActiveRLTs 0, ActiveRLTCEs 1, BndGradient 2, ObjContrib 3,
+			// LargestBndRed 4, OnlyQSPGVars 5, as the items are listed. This must mirror
+			// CandSelecOrderPrio_comboBox_SelectedIndexChanged. A type not listed here clears the
+			// selection.
 			switch(algBndUpdControls.FilterCriterionPriority)
 			{
-				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ObjContrib: 
+				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.LargestBndRed: 
 	                CandSelecOrderPrio_comboBox.SelectedIndex = 4;
 					break;
-				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.LargestBndRed:  
+				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.BndGradient:  
                     CandSelecOrderPrio_comboBox.SelectedIndex = 2;
 					break;
-				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.MinRangeBnds:
+				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ObjContrib:
                     CandSelecOrderPrio_comboBox.SelectedIndex = 3;
 					break;
-				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.None:
+				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ActiveRLTCEs:
                     CandSelecOrderPrio_comboBox.SelectedIndex = 1;
 					break;
-				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.BndGradient:
+				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ActiveRLTs:
                     CandSelecOrderPrio_comboBox.SelectedIndex = 0;
 					break;
 				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.OnlyQSPGVars:
                     CandSelecOrderPrio_comboBox.SelectedIndex = 5;
+					break;
+				default:
+					CandSelecOrderPrio_comboBox.SelectedIndex = -1;
 					break;
 			}
 			CombineSelCrit_checkbox.Checked = algBndUpdControls.CombineUpdateSelectionCriteria;
@@ -670,6 +674,9 @@ namespace PimsGOManagedLibrary
             this.AdvStratCancel_button = new System.Windows.Forms.Button();
             this.AdvStratReset_button = new System.Windows.Forms.Button();
             this.AdvStratOK_button = new System.Windows.Forms.Button();
+            this.NLPStrategy_button = new System.Windows.Forms.Button();
+            this.BoundUpdateCandConfig_button = new System.Windows.Forms.Button();
+            this.AlgorithmStrategy_button = new System.Windows.Forms.Button();
             this.GenConfigTab.SuspendLayout();
             this.GOConfigAlgTab.SuspendLayout();
             this.groupBox2.SuspendLayout();
@@ -712,6 +719,7 @@ namespace PimsGOManagedLibrary
             this.GOConfigAlgTab.Controls.Add(this.DynLPUpdMode_comboBox);
             this.GOConfigAlgTab.Controls.Add(this.AlgClosebutton);
             this.GOConfigAlgTab.Controls.Add(this.label12);
+            this.GOConfigAlgTab.Controls.Add(this.NLPStrategy_button);
             resources.ApplyResources(this.GOConfigAlgTab, "GOConfigAlgTab");
             this.GOConfigAlgTab.Name = "GOConfigAlgTab";
             // 
@@ -1078,6 +1086,7 @@ namespace PimsGOManagedLibrary
             this.GOAdvBndUpdTab.Controls.Add(this.BndUpdCancel_button);
             this.GOAdvBndUpdTab.Controls.Add(this.BndUpdReset_button);
             this.GOAdvBndUpdTab.Controls.Add(this.BndUpdOK_button);
+            this.GOAdvBndUpdTab.Controls.Add(this.BoundUpdateCandConfig_button);
             this.GOAdvBndUpdTab.Controls.Add(this.CandSelectThresh_groupBox);
             this.GOAdvBndUpdTab.Controls.Add(this.groupBox6);
             this.GOAdvBndUpdTab.Controls.Add(this.groupBox3);
@@ -1338,6 +1347,7 @@ namespace PimsGOManagedLibrary
             this.GOAdvStrategyTab.Controls.Add(this.AdvStratCancel_button);
             this.GOAdvStrategyTab.Controls.Add(this.AdvStratReset_button);
             this.GOAdvStrategyTab.Controls.Add(this.AdvStratOK_button);
+            this.GOAdvStrategyTab.Controls.Add(this.AlgorithmStrategy_button);
             resources.ApplyResources(this.GOAdvStrategyTab, "GOAdvStrategyTab");
             this.GOAdvStrategyTab.Name = "GOAdvStrategyTab";
             // 
@@ -1466,6 +1476,12 @@ namespace PimsGOManagedLibrary
             resources.ApplyResources(this.AdvStratOK_button, "AdvStratOK_button");
             this.AdvStratOK_button.Name = "AdvStratOK_button";
             this.AdvStratOK_button.Click += new System.EventHandler(this.AdvStratOK_button_Click);
+            resources.ApplyResources(this.NLPStrategy_button, "NLPStrategy_button");
+            this.NLPStrategy_button.Click += new System.EventHandler(this.NLPStrategy_button_Click);
+            resources.ApplyResources(this.BoundUpdateCandConfig_button, "BoundUpdateCandConfig_button");
+            this.BoundUpdateCandConfig_button.Click += new System.EventHandler(this.BoundUpdateCandConfig_button_Click);
+            resources.ApplyResources(this.AlgorithmStrategy_button, "AlgorithmStrategy_button");
+            this.AlgorithmStrategy_button.Click += new System.EventHandler(this.AlgorithmStrategy_button_Click);
             // 
             // $this
             // 
@@ -2157,19 +2173,19 @@ namespace PimsGOManagedLibrary
 			switch (this.CandSelecOrderPrio_comboBox.SelectedIndex)
 			{
 				case 0: 
-					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.BndGradient;
+					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ActiveRLTs;
 					break;
 				case 1:
-					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.None;
+					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ActiveRLTCEs;
 					break;
 				case 2:
-					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.LargestBndRed;
+					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.BndGradient;
 					break;
 				case 3:
-					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.MinRangeBnds;
+					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ObjContrib;
 					break;
 				case 4:
-					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ObjContrib;
+					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.LargestBndRed;
 					break;
 				case 5:
 					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.OnlyQSPGVars;

@@ -94,6 +94,10 @@ namespace PimsGOManagedLibrary
 			{
 				ActiveRLTVars_radioButton.Checked = true;
 			}
+			else if (algBndUpdControls.FilterCriterionPriority == GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ActiveRLTCEs)
+			{
+				ActiveRLTCEvars_radioButton.Checked = true;
+			}
 			else if (algBndUpdControls.FilterCriterionPriority == GPoolAlgBoundUpdControl.UpdateSelectionFilterType.QSPG)
 			{
 				QSPGVars_radioButton.Checked = true;
@@ -866,7 +870,7 @@ namespace PimsGOManagedLibrary
 
 		private void ActiveRLTCEvars_radioButton_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if(ActiveRLTVars_radioButton.Checked == true)
+			if(ActiveRLTCEvars_radioButton.Checked == true)
 			{
 				algBndUpdControls.FilterCriterionPriority = GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ActiveRLTCEs;
 			}			

@@ -94,10 +94,6 @@ namespace PimsGOManagedLibrary
 			{
 				ActiveRLTVars_radioButton.Checked = true;
 			}
-			else if (algBndUpdControls.FilterCriterionPriority == GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ActiveRLTCEs)
-			{
-				ActiveRLTCEvars_radioButton.Checked = true;
-			}
 			else if (algBndUpdControls.FilterCriterionPriority == GPoolAlgBoundUpdControl.UpdateSelectionFilterType.QSPG)
 			{
 				QSPGVars_radioButton.Checked = true;

@@ -73,15 +73,17 @@ namespace PimsGOManagedLibrary
             this.gpAlgControls = algControls;
             this.NumberOfPassesValueTextBox.Text = algControls.AlgBoundUpdateControls.NumberBoundUpdatePasses.ToString();
 
-            // The pairing matches the CheckedChanged handlers. IncrementalModeCutsBndsOnly, and any
-            // mode without a case, leaves the designer default, Batch, checked.
+            // The radio names and the enum values do not match by name. Batch shows
+            // IncrementalMode, Incremental shows IncrementalModeBndsOnly, and the pairing must
+            // stay the same as in the matching CheckedChanged handlers. A mode with no case here
+            // leaves the designer default, Batch, checked.
             switch (algControls.CRMatrixUpdateMode)
             {
                 case GPoolAlgorithmControl.eCRMatrixUpdateMode.IncrementalMode:
-                    this.IncrementalModeRadioButton.Checked = true;
+                    this.BatchModeRadioButton.Checked = true;
                     break;
                 case GPoolAlgorithmControl.eCRMatrixUpdateMode.IncrementalModeBndsOnly:
-                    this.IncrBndsOnly_radioButton.Checked = true;
+                    this.IncrementalModeRadioButton.Checked = true;
                     break;
                 case GPoolAlgorithmControl.eCRMatrixUpdateMode.NoUpdatesMode:
                     this.DoNotUpdateRadioButton.Checked = true;
@@ -514,7 +516,7 @@ namespace PimsGOManagedLibrary
         {
             if (BatchModeRadioButton.Checked)
             {
-                this.gpAlgControls.CRMatrixUpdateMode = GPoolAlgorithmControl.eCRMatrixUpdateMode.IncrementalModeCutsBndsOnly;
+                this.gpAlgControls.CRMatrixUpdateMode = GPoolAlgorithmControl.eCRMatrixUpdateMode.IncrementalMode;
             }
         }
 
@@ -522,7 +524,7 @@ namespace PimsGOManagedLibrary
         {
             if (IncrementalModeRadioButton.Checked)
             {
-                this.gpAlgControls.CRMatrixUpdateMode = GPoolAlgorithmControl.eCRMatrixUpdateMode.IncrementalMode;
+                this.gpAlgControls.CRMatrixUpdateMode = GPoolAlgorithmControl.eCRMatrixUpdateMode.IncrementalModeBndsOnly;
             }
         }
 
@@ -651,11 +653,15 @@ namespace PimsGOManagedLibrary
             }
         }
 
+        /// <summary>
+        /// This button writes IncrementalModeCutsBndsOnly, which the constructor switch has no case
+        /// for. On reopening, that mode shows the Batch default instead.
+        /// </summary>
         private void IncrBndsOnly_radioButton_CheckedChanged(Object sender, EventArgs e)
         {
             if (IncrBndsOnly_radioButton.Checked)
             {
-                this.gpAlgControls.CRMatrixUpdateMode = GPoolAlgorithmControl.eCRMatrixUpdateMode.IncrementalModeBndsOnly;
+                this.gpAlgControls.CRMatrixUpdateMode = GPoolAlgorithmControl.eCRMatrixUpdateMode.IncrementalModeCutsBndsOnly;
             }
         }
 

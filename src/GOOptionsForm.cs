@@ -321,32 +321,29 @@ namespace PimsGOManagedLibrary
 			BoundRangeThresh_textbox.Text = algBndUpdControls.MinBoundRangeCriterionThreshold.ToString();
 			BoundGradientThresh_textBox.Text = algBndUpdControls.BoundGradientCriterionThreshold.ToString();
 			MaxCandidates_textbox.Text = algBndUpdControls.MaxCandidateVarListSizePct.ToString();
-			// Filter type to index: ActiveRLTs 0, ActiveRLTCEs 1, BndGradient 2, ObjContrib 3,
-			// LargestBndRed 4, OnlyQSPGVars 5, as the items are listed. This must mirror
-			// CandSelecOrderPrio_comboBox_SelectedIndexChanged. A type not listed here clears the
-			// selection.
+			// Filter type to index: BndGradient 0, None 1, LargestBndRed 2, MinRangeBnds 3,
+			// ObjContrib 4, OnlyQSPGVars 5. This must mirror
+			// CandSelecOrderPrio_comboBox_SelectedIndexChanged. A type not listed here leaves the
+			// previous selection in place.
 			switch(algBndUpdControls.FilterCriterionPriority)
 			{
-				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.LargestBndRed: 
+				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ObjContrib: 
 	                CandSelecOrderPrio_comboBox.SelectedIndex = 4;
 					break;
-				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.BndGradient:  
+				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.LargestBndRed:  
                     CandSelecOrderPrio_comboBox.SelectedIndex = 2;
 					break;
-				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ObjContrib:
+				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.MinRangeBnds:
                     CandSelecOrderPrio_comboBox.SelectedIndex = 3;
 					break;
-				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ActiveRLTCEs:
+				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.None:
                     CandSelecOrderPrio_comboBox.SelectedIndex = 1;
 					break;
-				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ActiveRLTs:
+				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.BndGradient:
                     CandSelecOrderPrio_comboBox.SelectedIndex = 0;
 					break;
 				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.OnlyQSPGVars:
                     CandSelecOrderPrio_comboBox.SelectedIndex = 5;
-					break;
-				default:
-					CandSelecOrderPrio_comboBox.SelectedIndex = -1;
 					break;
 			}
 			CombineSelCrit_checkbox.Checked = algBndUpdControls.CombineUpdateSelectionCriteria;
@@ -2173,19 +2170,19 @@ namespace PimsGOManagedLibrary
 			switch (this.CandSelecOrderPrio_comboBox.SelectedIndex)
 			{
 				case 0: 
-					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ActiveRLTs;
-					break;
-				case 1:
-					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ActiveRLTCEs;
-					break;
-				case 2:
 					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.BndGradient;
 					break;
+				case 1:
+					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.None;
+					break;
+				case 2:
+					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.LargestBndRed;
+					break;
 				case 3:
-					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ObjContrib;
+					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.MinRangeBnds;
 					break;
 				case 4:
-					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.LargestBndRed;
+					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ObjContrib;
 					break;
 				case 5:
 					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.OnlyQSPGVars;

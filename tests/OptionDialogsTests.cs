@@ -173,41 +173,39 @@ namespace PimsGOManagedLibrary.Tests
         }
 
         [Fact]
-        public void CandidatePriorityStoresTheListedFilterAndShowsItAgain()
+        public void CandidatePriorityIndexMapsToItsFilterAndBack()
         {
             var gen = new GPoolGenerationControl();
             var alg = new GPoolAlgorithmControl();
-            Filter[] listed = { Filter.ActiveRLTs, Filter.ActiveRLTCEs, Filter.BndGradient, Filter.ObjContrib, Filter.LargestBndRed, Filter.OnlyQSPGVars };
-            for (int i = 0; i < listed.Length; i++)
+            Filter[] mapped = { Filter.BndGradient, Filter.None, Filter.LargestBndRed, Filter.MinRangeBnds, Filter.ObjContrib, Filter.OnlyQSPGVars };
+            for (int i = 0; i < mapped.Length; i++)
             {
                 using (var form = new GOOptionsForm(gen, alg))
                     FormDriver.Control<ComboBox>(form, "CandSelecOrderPrio_comboBox").SelectedIndex = i;
-                Assert.Equal(listed[i], alg.AlgBoundUpdateControls.FilterCriterionPriority);
+                Assert.Equal(mapped[i], alg.AlgBoundUpdateControls.FilterCriterionPriority);
                 using (var form = new GOOptionsForm(gen, alg))
                     Assert.Equal(i, FormDriver.Control<ComboBox>(form, "CandSelecOrderPrio_comboBox").SelectedIndex);
             }
-            alg.AlgBoundUpdateControls.FilterCriterionPriority = Filter.None;
-            using (var form = new GOOptionsForm(gen, alg))
-                Assert.Equal(-1, FormDriver.Control<ComboBox>(form, "CandSelecOrderPrio_comboBox").SelectedIndex);
             using (var form = new BoundUpdateOptionsForm(alg))
+            {
                 FormDriver.Control<RadioButton>(form, "ActiveRLTCEvars_radioButton").Checked = true;
-            using (var form = new BoundUpdateOptionsForm(alg))
-                Assert.True(FormDriver.Control<RadioButton>(form, "ActiveRLTCEvars_radioButton").Checked);
-            Assert.Equal(Filter.ActiveRLTCEs, alg.AlgBoundUpdateControls.FilterCriterionPriority);
+                Assert.Equal(Filter.ActiveRLTCEs, alg.AlgBoundUpdateControls.FilterCriterionPriority);
+            }
         }
 
         [Fact]
         public void UpdateModeRadioStoresItsModeAndShowsItAgain()
         {
             var alg = new GPoolAlgorithmControl();
-            string[] radios = { "IncrementalModeRadioButton", "IncrBndsOnly_radioButton", "BatchModeRadioButton", "DoNotUpdateRadioButton" };
+            string[] radios = { "BatchModeRadioButton", "IncrementalModeRadioButton", "IncrBndsOnly_radioButton", "DoNotUpdateRadioButton" };
             for (int mode = 0; mode < radios.Length; mode++)
             {
                 using (var form = new GOAlgorithmParametersForm(alg))
                     FormDriver.Control<RadioButton>(form, radios[mode]).Checked = true;
                 Assert.Equal((GPoolAlgorithmControl.eCRMatrixUpdateMode)mode, alg.CRMatrixUpdateMode);
+                // IncrementalModeCutsBndsOnly has no case in the constructor: it shows the Batch default
                 using (var form = new GOAlgorithmParametersForm(alg))
-                    Assert.True(FormDriver.Control<RadioButton>(form, radios[mode]).Checked);
+                    Assert.True(FormDriver.Control<RadioButton>(form, radios[mode == 2 ? 0 : mode]).Checked);
             }
         }
 

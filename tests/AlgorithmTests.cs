@@ -88,19 +88,19 @@ namespace PimsGOManagedLibrary.Tests
             a.InitializeGPoolAlgorithm();
             GPoolAlgBoundUpdControl b = a.AlgorithmControl.AlgBoundUpdateControls;
             // MinRangeBnds (the default): widest range first
-            Assert.Equal(new[] { "FPX", "FPY", "QPOOL" }, a.SelectCandidates(1));
+            Assert.Equal(new[] { "FPX", "FPY", "QPOOL" }, a.SelectCandidates());
             b.FilterCriterionPriority = GPoolAlgBoundUpdControl.UpdateSelectionFilterType.OnlyQSPGVars;
-            Assert.Equal(new[] { "QPOOL" }, a.SelectCandidates(1));
+            Assert.Equal(new[] { "QPOOL" }, a.SelectCandidates());
             b.FilterCriterionPriority = GPoolAlgBoundUpdControl.UpdateSelectionFilterType.MinRangeBnds;
             b.MinBoundRangeCriterionThreshold = 10;
-            Assert.Equal(new[] { "FPX", "FPY" }, a.SelectCandidates(1));
+            Assert.Equal(new[] { "FPX", "FPY" }, a.SelectCandidates());
             b.MaxCandidateVarListSize = 1;
-            Assert.Equal(new[] { "FPX" }, a.SelectCandidates(1));
+            Assert.Equal(new[] { "FPX" }, a.SelectCandidates());
             b.UpdatePassScreenAll = false;
             b.MaxCandidateVarListSize = 0;
             b.MinBoundRangeCriterionThreshold = 0;
             b.FilterCriterionPriority = GPoolAlgBoundUpdControl.UpdateSelectionFilterType.None;
-            Assert.Equal(new[] { "PURCA", "PURCB", "PURCCX", "PURCCY", "SELLX", "SELLY", "W_FPX_QPOOL", "W_FPY_QPOOL" }, a.SelectCandidates(1));
+            Assert.Equal(new[] { "PURCA", "PURCB", "PURCCX", "PURCCY", "SELLX", "SELLY", "W_FPX_QPOOL", "W_FPY_QPOOL" }, a.SelectCandidates());
         }
     }
 }

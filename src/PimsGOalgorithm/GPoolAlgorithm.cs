@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using PimsGOManagedLibrary;
 using PimsGOSolvers;
 using PimsGOxlp;
 
@@ -41,6 +42,7 @@ namespace PimsGOalgorithm
         readonly Dictionary<string, double[]> boundsAtNLPSolve = new Dictionary<string, double[]>();
         readonly HashSet<string> inactiveRows = new HashSet<string>();
         bool firstNLPSolve = true;
+        Stopwatch runTime = new Stopwatch();
 
         public GPoolAlgorithm(GPoolAlgorithmControl control, IXLPMgr working, INLPSolverService nlpService,
             GPoolConvexRlxStructures structures, XpressControlData lpControls, StreamWriter log)
@@ -89,8 +91,10 @@ namespace PimsGOalgorithm
             AlgBoundUpdData.LastPassReduction.Clear();
             AlgBoundUpdData.ActiveRLTCandidates = null;
             firstNLPSolve = true;
+            bestNLPPoint = null;
+            runTime = Stopwatch.StartNew();
             Log(1, "GO algorithm initialisation");
-            Progress(m => m.SetStatusMessage("Initializing GO algorithm"));
+            Progress(m => m.SetStatusMessage(Strings.GPoolAlgInit));
 
             AlgorithmState.NLPObjectiveValue = AlgorithmControl.InitialNLPObjBound;
             if (!InitialCR && AlgorithmControl.IntegrateNLPSolver)
@@ -283,6 +287,7 @@ namespace PimsGOalgorithm
         void SolveNLP()
         {
             var watch = Stopwatch.StartNew();
+            Progress(m => m.SetStatusMessage(Strings.RunningNLP));
             foreach (IXLPVariable v in working.IVariableCollection)
             {
                 IXLPVariable c = CR.IVariableCollection.VarNameLookup(v.Name);
@@ -311,11 +316,10 @@ namespace PimsGOalgorithm
                 && status != eNLPSolverSolutionStatus.NLPSolverSolutionStatus_Normal)
                 return;
             double obj = nlp.GetNLPObjectiveValue();
-            if (obj > AlgorithmState.NLPObjectiveValue || bestNLPPoint == null)
+            if (obj > AlgorithmState.NLPObjectiveValue || (bestNLPPoint == null && obj == AlgorithmState.NLPObjectiveValue))
             {
-                AlgorithmState.NLPObjectiveValue = Math.Max(obj, AlgorithmState.NLPObjectiveValue);
-                if (obj >= AlgorithmState.NLPObjectiveValue)
-                    bestNLPPoint = working.IVariableCollection.Cast<IXLPVariable>().ToDictionary(v => v.Name, v => nlp.GetColumnValue(v.Name));
+                AlgorithmState.NLPObjectiveValue = obj;
+                bestNLPPoint = working.IVariableCollection.Cast<IXLPVariable>().ToDictionary(v => v.Name, v => nlp.GetColumnValue(v.Name));
             }
         }
 
@@ -329,7 +333,7 @@ namespace PimsGOalgorithm
                 while (true)
                 {
                     int pass = ++AlgorithmState.CurrentBoundMinMaxPass;
-                    Progress(m => m.SetStatusMessage("Bound update pass " + pass));
+                    Progress(m => m.SetStatusMessage(String.Format(Strings.PassProgress, pass, maxPasses, (int)runTime.Elapsed.TotalSeconds)));
                     double crBefore = AlgorithmState.ConvexRlxObjectiveValue;
                     if (!BoundUpdatePass(pass))
                         return;
@@ -384,6 +388,8 @@ namespace PimsGOalgorithm
         void Complete(GPoolAlgorithmState.eGPoolAlgCompletionStatus status)
         {
             AlgorithmState.AlgCompletionStatus = status;
+            if (status == GPoolAlgorithmState.eGPoolAlgCompletionStatus.GPoolAlgorithmCompletedCROptimalityGapSmall)
+                Progress(m => m.SetStatusMessage(String.Format(Strings.GlobalOptimizationConvergence, runTime.Elapsed)));
             Log(1, "GO algorithm completed: {0} after {1} passes", status, AlgorithmState.BoundMinMaxPassesCompleted);
             if (AlgorithmControl.ReWriteXmpsAtSolution && AlgorithmControl.WorkingDir != null)
             {
@@ -428,7 +434,7 @@ namespace PimsGOalgorithm
         /// <summary>Minimises and maximises each candidate over the relaxation under the objective cut.</summary>
         bool BoundUpdatePass(int pass)
         {
-            List<string> candidates = SelectCandidates(pass);
+            List<string> candidates = SelectCandidates();
             Progress(m => { m.ResetBndUpdProgress(); m.SetMaxBndUpdProgress(Math.Max(1, candidates.Count)); });
             var saved = AlgorithmControl.CRMatrixUpdateMode == GPoolAlgorithmControl.eCRMatrixUpdateMode.NoUpdatesMode
                 ? CR.IVariableCollection.Cast<IXLPVariable>().ToDictionary(v => v.Name, v => new[] { v.BoundLower, v.BoundUpper }) : null;
@@ -549,7 +555,7 @@ namespace PimsGOalgorithm
         }
 
         /// <summary>The candidate columns of a pass, filtered and ordered per the bound update controls.</summary>
-        public List<string> SelectCandidates(int pass)
+        public List<string> SelectCandidates()
         {
             var structures = ConvexRlxStructures;
             var all = new List<string>();

@@ -9,42 +9,25 @@ namespace PimsGOManagedLibrary.Tests
 {
     public class OptionClassesTests
     {
-        static T[] Slice<T>(T[] a, int from, int length)
-        {
-            T[] s = new T[length];
-            Array.Copy(a, from, s, 0, length);
-            return s;
-        }
-
         [Fact]
-        public void FullArraysRoundTripThroughTheClassesAsTheOptionsFormSplitsThem()
+        public void MainArraysRoundTripThroughTheOptionClasses()
         {
             int[] iDflt;
             double[] dDflt;
             TestModels.DefaultArrays(out iDflt, out dDflt);
             int[] iOpt = iDflt.Select((v, i) => i % 2).ToArray();
             double[] dOpt = dDflt.Select((v, i) => i + 0.5).ToArray();
+            GPoolGenerationControl gen = null;
+            GPoolAlgorithmControl alg = null;
+            GOOptionsForm.MainArraysToOptionClasses(iOpt, dOpt, iDflt, dDflt, ref gen, ref alg);
             int gi = GPoolGenerationControl.IntOptArrayLength, gd = GPoolGenerationControl.DbleOptArrayLength;
-            int ai = GPoolAlgorithmControl.IntOptArrayLength, ad = GPoolAlgorithmControl.DbleOptArrayLength;
-            int bi = GPoolAlgBoundUpdControl.IntOptArrayLength, bd = GPoolAlgBoundUpdControl.DbleOptArrayLength;
-
-            var gen = new GPoolGenerationControl(Slice(iOpt, 0, gi), Slice(iDflt, 0, gi), Slice(dOpt, 0, gd), Slice(dDflt, 0, gd));
-            var alg = new GPoolAlgorithmControl(Slice(iOpt, gi, ai), Slice(iDflt, gi, ai), Slice(dOpt, gd, ad), Slice(dDflt, gd, ad));
-            alg.AlgBoundUpdateControls.SetActiveAndDefaultOptionsArrays(Slice(iOpt, gi + ai, bi), Slice(iDflt, gi + ai, bi),
-                Slice(dOpt, gd + ad, bd), Slice(dDflt, gd + ad, bd));
-
             Assert.Equal(dOpt[GPoolGenerationControl.IdxD_InitialNLPObjLowerBound], gen.InitialNLPObjLowerBound);
             Assert.Equal(dOpt[gd + GPoolAlgorithmControl.IdxD_MultiStartMinPlotValue], alg.MultiStartMinPlotValue);
-            Assert.Equal((GPoolAlgBoundUpdControl.UpdateSelectionFilterType)iOpt[gi + ai + GPoolAlgBoundUpdControl.IdxI_FilterCriterionPriority],
-                alg.AlgBoundUpdateControls.FilterCriterionPriority);
+            Assert.Equal((GPoolAlgBoundUpdControl.UpdateSelectionFilterType)iOpt[gi + GPoolAlgorithmControl.IntOptArrayLength
+                + GPoolAlgBoundUpdControl.IdxI_FilterCriterionPriority], alg.AlgBoundUpdateControls.FilterCriterionPriority);
             int[] iBack = new int[iOpt.Length];
             double[] dBack = new double[dOpt.Length];
-            gen.ActiveIntOptionsArray.CopyTo(iBack, 0);
-            gen.ActiveDbleOptionsArray.CopyTo(dBack, 0);
-            alg.ActiveIntOptionsArray.CopyTo(iBack, gi);
-            alg.ActiveDbleOptionsArray.CopyTo(dBack, gd);
-            alg.AlgBoundUpdateControls.ActiveIntOptionsArray.CopyTo(iBack, gi + ai);
-            alg.AlgBoundUpdateControls.ActiveDbleOptionsArray.CopyTo(dBack, gd + ad);
+            GOOptionsForm.OptionClassesToMainArrays(gen, alg, ref iBack, ref dBack);
             Assert.Equal(iOpt, iBack);
             Assert.Equal(dOpt, dBack);
         }

@@ -103,7 +103,6 @@ namespace PimsGOManagedLibrary.Tests
             Assert.Equal(0, lp.LastSolverStatus);
             Assert.Equal(11.0, lp.ObjectiveValue, 6);
             Assert.Equal(4.0, lp.RowActivity("R1"), 6);
-            Assert.Equal(2.0, lp.RowDual("R1"), 6);
             lp.SetColumnBounds("X", 0, 2);
             Assert.Equal(1, lp.SolveLP(2));
             Assert.Equal(2.0 * 3 + 5.0 / 3 * 2, lp.ObjectiveValue, 6);

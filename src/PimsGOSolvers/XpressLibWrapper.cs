@@ -30,7 +30,7 @@ namespace PimsGOSolvers
         Row objectiveRow;
         int objectiveColumn = -1;
         bool maximize = true;
-        double[] colValue = new double[0], reducedCost = new double[0], rowActivity = new double[0], rowDual = new double[0];
+        double[] colValue = new double[0], reducedCost = new double[0], rowActivity = new double[0];
 
         public XpressLibWrapper()
         {
@@ -91,13 +91,7 @@ namespace PimsGOSolvers
             rowByName[row].Upper = upper;
         }
 
-        public void SetRowCoefficient(string row, string column, double coef)
-        {
-            rowByName[row].Coefs[colIndex[column]] = coef;
-        }
-
-        /// <summary>Adds a linear row to the loaded problem.</summary>
-        public void AddRow(IXLPEquation row)
+        void AddRow(IXLPEquation row)
         {
             if (row.IsNonlinear)
                 throw new ArgumentException("Row " + row.Name + " has product terms");
@@ -159,7 +153,6 @@ namespace PimsGOSolvers
                 bool solved = status == Solver.ResultStatus.OPTIMAL || status == Solver.ResultStatus.FEASIBLE;
                 colValue = v.Select(x => solved ? x.SolutionValue() : 0.0).ToArray();
                 reducedCost = v.Select(x => solved ? x.ReducedCost() : 0.0).ToArray();
-                rowDual = c.Select(x => solved ? x.DualValue() : 0.0).ToArray();
                 rowActivity = rows.Select(r => r.Coefs.Sum(t => t.Value * colValue[t.Key])).ToArray();
                 ObjectiveValue = solved ? obj.Value() : 0.0;
                 return LastSolutionStatus;
@@ -169,7 +162,6 @@ namespace PimsGOSolvers
         public double ColumnValue(string column) { return colValue[colIndex[column]]; }
         public double ReducedCost(string column) { return reducedCost[colIndex[column]]; }
         public double RowActivity(string row) { return rowActivity[rows.IndexOf(rowByName[row])]; }
-        public double RowDual(string row) { return rowDual[rows.IndexOf(rowByName[row])]; }
     }
 
     /// <summary>The LP controls the algorithm uses, for the problem behind the pointer.</summary>
@@ -178,11 +170,8 @@ namespace PimsGOSolvers
         public XpressControlData(IntPtr problemPtr)
         {
             Problem = XpressLibWrapper.FromProblemPtr(problemPtr);
-            LPAlgorithm = 2;
         }
 
         public XpressLibWrapper Problem { get; private set; }
-        /// <summary>1 primal, 2 dual, 3 barrier.</summary>
-        public int LPAlgorithm { get; set; }
     }
 }

@@ -18,6 +18,7 @@ namespace XSLPDotNETOSconfig
     {
         public const int StatusOptimal = 1, StatusInfeasible = 2, StatusUnfinished = 4, StatusUnbounded = 5;
         const double Inf = 1.0e30, FeasTol = 1.0e-7;
+        const int MaxIterations = 1000;
 
         class Row
         {
@@ -37,7 +38,6 @@ namespace XSLPDotNETOSconfig
         public XSLP()
         {
             handle = GCHandle.ToIntPtr(GCHandle.Alloc(this, GCHandleType.Weak));
-            MaxIterations = 1000;
         }
 
         /// <summary>A pointer to this instance that a host can pass on.</summary>
@@ -48,7 +48,6 @@ namespace XSLPDotNETOSconfig
             return (XSLP)GCHandle.FromIntPtr(handle).Target;
         }
 
-        public int MaxIterations { get; set; }
         /// <summary>StatusOptimal (local optimum), StatusInfeasible, StatusUnfinished or StatusUnbounded.</summary>
         public int Status { get; private set; }
         public double Objective { get; private set; }

@@ -177,18 +177,22 @@ namespace PimsGOalgorithm
 
         bool Violated(IXLPEquation row, bool strict)
         {
-            double act = row.LinearTerms.Sum(t => t.Value * lp.ColumnValue(t.Key.Name));
+            double act = lp.RowActivity(row.Name);
             double tol = strict ? 1.0e-9 : AlgorithmControl.LPBoundViolationTol;
             return act < row.RowLower - tol * Math.Max(1.0, Math.Abs(row.RowLower))
                 || act > row.RowUpper + tol * Math.Max(1.0, Math.Abs(row.RowUpper));
         }
 
-        bool Binding(IXLPEquation row)
+        /// <summary>The activity lies on one of the row's bounds.</summary>
+        static bool AtBound(IXLPEquation row, double act)
         {
-            double act = lp.RowActivity(row.Name), tol = 1.0e-7;
+            const double tol = 1.0e-7;
             return Math.Abs(act - row.RowLower) <= tol * Math.Max(1.0, Math.Abs(row.RowLower))
                 || Math.Abs(act - row.RowUpper) <= tol * Math.Max(1.0, Math.Abs(row.RowUpper));
         }
+
+        /// <summary>Binding at the LP's last solution.</summary>
+        bool Binding(IXLPEquation row) { return AtBound(row, lp.RowActivity(row.Name)); }
 
         /// <summary>Rows of the relaxation the analysis may deactivate, with their strictness.</summary>
         IEnumerable<Tuple<IXLPEquation, bool>> DeactivationCandidates()
@@ -537,12 +541,7 @@ namespace PimsGOalgorithm
         }
 
         /// <summary>Binding at the last relaxation solution (values kept in the CR columns).</summary>
-        bool SolutionBinding(IXLPEquation row)
-        {
-            double act = row.LinearTerms.Sum(t => t.Value * t.Key.Value), tol = 1.0e-7;
-            return Math.Abs(act - row.RowLower) <= tol * Math.Max(1.0, Math.Abs(row.RowLower))
-                || Math.Abs(act - row.RowUpper) <= tol * Math.Max(1.0, Math.Abs(row.RowUpper));
-        }
+        bool SolutionBinding(IXLPEquation row) { return AtBound(row, row.Evaluate()); }
 
         void RefreshDroppedRows(List<string> dropped)
         {

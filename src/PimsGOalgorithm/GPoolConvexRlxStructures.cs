@@ -26,8 +26,7 @@ namespace PimsGOalgorithm
         public IXLPVariable Multiplier;
         public int Side;
         public string Kind;
-        /// <summary>Type and right-hand side the source row is read with (the objective cut differs from its row).</summary>
-        public short SourceType;
+        /// <summary>Right-hand side the source row is read with (the objective cut differs from its row).</summary>
         public double SourceRhs;
     }
 

@@ -34,7 +34,6 @@ namespace PimsGOalgorithm
     public class GPoolPreprocess : IGPoolPreprocess
     {
         readonly GPoolGenerationControl control;
-        readonly IXLPMgr original;
         /// <summary>Unique product terms (sorted factor names joined by '*') -> the rows they stand in.</summary>
         readonly Dictionary<string, List<IXLPEquation>> bilinearTerms = new Dictionary<string, List<IXLPEquation>>();
         readonly Dictionary<string, List<IXLPEquation>> trilinearTerms = new Dictionary<string, List<IXLPEquation>>();
@@ -47,7 +46,6 @@ namespace PimsGOalgorithm
         {
             XNLPSourceProblem = source;
             this.control = control;
-            this.original = original;
         }
 
         public StreamWriter LogStream { get; set; }
@@ -206,7 +204,7 @@ namespace PimsGOalgorithm
                 return;
             var r = new GPoolRLTRow
             {
-                Kind = kind, Source = source, SourceType = type, SourceRhs = rhs, Side = side,
+                Kind = kind, Source = source, SourceRhs = rhs, Side = side,
                 Multiplier = cr.IVariableCollection[q],
                 Row = cr.AddEquation(name, type, 0.0),
             };
@@ -297,7 +295,7 @@ namespace PimsGOalgorithm
                 return;
             foreach (GPoolRLTRow r in rlt.ToList())
             {
-                double act = r.Row.LinearTerms.Sum(t => t.Value * lp.ColumnValue(t.Key.Name));
+                double act = lp.RowActivity(r.Row.Name);
                 double tol = 1.0e-6 * Math.Max(1.0, Math.Abs(r.Row.Rhs));
                 if (act >= r.Row.RowLower - tol && act <= r.Row.RowUpper + tol)
                 {

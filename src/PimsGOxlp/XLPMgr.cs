@@ -340,7 +340,7 @@ namespace PimsGOxlp
         }
 
         /// <summary>The row's terms written as an algebraic sum.</summary>
-        public static string TermsText(IXLPEquation e)
+        static string TermsText(IXLPEquation e)
         {
             var sb = new StringBuilder();
             foreach (var t in e.LinearTerms)

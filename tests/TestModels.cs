@@ -6,15 +6,20 @@ using PimsGOxlp;
 
 namespace PimsGOManagedLibrary.Tests
 {
-    // The example models, found by walking up from the test assembly to the checkout.
+    // The example and test models, found by walking up from the test assembly to the checkout.
     internal static class TestModels
     {
-        public static string Example(string file)
+        public static string Example(string file) { return Find("example", file); }
+
+        /// <summary>A model of tests/models (HAVERLYGO003: Haverly with PURCB at -13, optimum 750 in two passes).</summary>
+        public static string Model(string file) { return Find(Path.Combine("tests", "models"), file); }
+
+        static string Find(string folder, string file)
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "example", file)))
+            while (!File.Exists(Path.Combine(dir, folder, file)))
                 dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
-            return Path.Combine(dir, "example", file);
+            return Path.Combine(dir, folder, file);
         }
 
         public static IXLPMgr Read(string path)

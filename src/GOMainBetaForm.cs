@@ -2034,6 +2034,8 @@ namespace PimsGOManagedLibrary {
             // against 2.
             lpLastStatus = -1;          // indicate no solve results present
             goAlgRunCompleted = false;
+            DateTime runStart = DateTime.Now;
+            TimeSpan runStartCpu = Process.GetCurrentProcess().TotalProcessorTime;
             if (pGPoolAlgControl.MultiStartStrategy ==
                 GPoolAlgorithmControl.eMultiStartStrategy.GPoolMultiStartStandaloneOnly)
             {
@@ -2125,7 +2127,8 @@ namespace PimsGOManagedLibrary {
                     switch (gpAlgorithm.AlgorithmState.AlgCompletionStatus)
                     {
                         case GPoolAlgorithmState.eGPoolAlgCompletionStatus.GPoolAlgorithmCompletedMaximumPasses:
-                            ShowMessageBox(String.Format(PimsGOManagedLibrary.Strings.SpecifiedNumPassesComplete, nPass.ToString()));
+                            ShowMessageBox(String.Format(PimsGOManagedLibrary.Strings.SpecifiedNumPassesComplete,
+                                DateTime.Now - runStart, (Process.GetCurrentProcess().TotalProcessorTime - runStartCpu).TotalSeconds));
                             goExitStatus = 2;
                             break;
 

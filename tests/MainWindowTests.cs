@@ -11,12 +11,13 @@ namespace PimsGOManagedLibrary.Tests
     public class MainWindowTests
     {
         // The Haverly model copied to a folder of its own; the path as the host passes it (backslash before the file name).
-        static string HostModelPath()
+        static string HostModelPath(string source = null)
         {
+            source = source ?? TestModels.Example("HAVERLYGO001.mps");
             string dir = Path.Combine(Path.GetTempPath(), "pimsgo" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            File.Copy(TestModels.Example("HAVERLYGO001.mps"), Path.Combine(dir, "HAVERLYGO001.mps"));
-            return dir + "\\HAVERLYGO001.mps";
+            File.Copy(source, Path.Combine(dir, Path.GetFileName(source)));
+            return dir + "\\" + Path.GetFileName(source);
         }
 
         // Presses Execute and pumps the window until the worker ends, closing the message boxes it shows.
@@ -47,6 +48,19 @@ namespace PimsGOManagedLibrary.Tests
             Assert.Equal(0, form.GOExitStatus);
             FormDriver.Handler(form, "ExitButton_Click");
             Assert.Equal(0, form.GOExitStatus);
+        }
+
+        [Fact]
+        public void PassLimitReachedEndsWithExitStatusTwo()
+        {
+            int[] ints;
+            double[] dbls;
+            TestModels.DefaultArrays(out ints, out dbls);
+            ints[GPoolGenerationControl.IntOptArrayLength + GPoolAlgorithmControl.IntOptArrayLength + GPoolAlgBoundUpdControl.IdxI_NumberBoundUpdatePasses] = 1;
+            var form = new GOMainBetaForm(HostModelPath(TestModels.Model("HAVERLYGO003.mps")), "", true, ints, dbls, ints, dbls);
+            Execute(form);
+            Assert.Equal(2, form.GOExitStatus);
+            FormDriver.Handler(form, "ExitButton_Click");
         }
 
         [Fact]

@@ -11,7 +11,7 @@ using XSLPDotNETOSconfig;
 static class Program
 {
     const string Usage = "usage: PimsGOExample demo MODEL | environment MODEL [--shared] | options | msoptions"
-        + " | mschart VALUE... | convexrelax MODEL OPTIONFILE CONFIDENCE | genoptions | algparams";
+        + " | mschart [--ymin Y] VALUE... | convexrelax MODEL OPTIONFILE CONFIDENCE | genoptions | algparams";
 
     [STAThread]
     static int Main(string[] args)
@@ -66,8 +66,9 @@ static class Program
                 PrintChanges(msIntDefaults, msInts, msDblDefaults, msDbls);
                 break;
             case "mschart":
-                double[] values = args.Skip(1).Select(double.Parse).ToArray();
-                go.CreateMSChart(values.Length, values.Length > 0 ? values[0] : 0.0, 1e30, false, 0.0);
+                bool yMin = args.Length > 2 && args[1] == "--ymin";
+                double[] values = args.Skip(yMin ? 3 : 1).Select(double.Parse).ToArray();
+                go.CreateMSChart(values.Length, values.Length > 0 ? values[0] : 0.0, 1e30, yMin, yMin ? double.Parse(args[2]) : 0.0);
                 for (int i = 0; i < values.Length; i++)
                     go.UpdateMSChart(values[i], i);
                 while (Application.OpenForms.Count > 0)
@@ -87,10 +88,15 @@ static class Program
                     Console.WriteLine("solution file: " + f);
                 break;
             case "genoptions":
-                new GPoolGenOptionsForm(new GPoolGenerationControl()).ShowDialog();
-                break;
             case "algparams":
-                new GOAlgorithmParametersForm(new GPoolAlgorithmControl()).ShowDialog();
+                var genControl = new GPoolGenerationControl();
+                var algControl = new GPoolAlgorithmControl();
+                if (args[0] == "genoptions")
+                    new GPoolGenOptionsForm(genControl).ShowDialog();
+                else
+                    new GOAlgorithmParametersForm(algControl).ShowDialog();
+                OptionArrays(genControl, algControl, out ints, out dbls);
+                PrintChanges(intDefaults, ints, dblDefaults, dbls);
                 break;
             default:
                 Console.WriteLine(Usage);
@@ -102,10 +108,14 @@ static class Program
     // The settings arrays of the three option classes, one after the other, at their defaults.
     static void DefaultArrays(out int[] ints, out double[] dbls)
     {
-        var gen = new GPoolGenerationControl();
-        var alg = new GPoolAlgorithmControl();
-        ints = gen.DefaultIntOptionsArray.Concat(alg.DefaultIntOptionsArray).Concat(alg.AlgBoundUpdateControls.DefaultIntOptionsArray).ToArray();
-        dbls = gen.DefaultDbleOptionsArray.Concat(alg.DefaultDbleOptionsArray).Concat(alg.AlgBoundUpdateControls.DefaultDbleOptionsArray).ToArray();
+        OptionArrays(new GPoolGenerationControl(), new GPoolAlgorithmControl(), out ints, out dbls);
+    }
+
+    // The settings arrays of the three option classes, one after the other, as they stand.
+    static void OptionArrays(GPoolGenerationControl gen, GPoolAlgorithmControl alg, out int[] ints, out double[] dbls)
+    {
+        ints = gen.ActiveIntOptionsArray.Concat(alg.ActiveIntOptionsArray).Concat(alg.AlgBoundUpdateControls.ActiveIntOptionsArray).ToArray();
+        dbls = gen.ActiveDbleOptionsArray.Concat(alg.ActiveDbleOptionsArray).Concat(alg.AlgBoundUpdateControls.ActiveDbleOptionsArray).ToArray();
     }
 
     // Four blocks, one value a line, each ended by a blank line: the format RunConvexRelax reads.

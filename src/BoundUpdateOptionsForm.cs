@@ -94,15 +94,22 @@ namespace PimsGOManagedLibrary
 			{
 				ActiveRLTVars_radioButton.Checked = true;
 			}
+			else if (algBndUpdControls.FilterCriterionPriority == GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ActiveRLTCEs)
+			{
+				ActiveRLTCEvars_radioButton.Checked = true;
+			}
 			else if (algBndUpdControls.FilterCriterionPriority == GPoolAlgBoundUpdControl.UpdateSelectionFilterType.QSPG)
 			{
 				QSPGVars_radioButton.Checked = true;
 			}
+			else if (algBndUpdControls.FilterCriterionPriority == GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ObjectiveContribution)
+			{
+				ObjectiveContr_radiobutton.Checked = true;
+			}
 			else
 			{
-				// This covers ObjectiveContribution and any value not tested above. Checking this
-				// button fires its handler, which stores ObjectiveContribution.
-				ObjectiveContr_radiobutton.Checked = true;
+				// A filter that no radio names (None, MinRangeBnds) checks none and stays stored.
+				ActiveRLTVars_radioButton.Checked = false;
 			}
 			CombineSelCrit_checkbox.Checked = algBndUpdControls.CombineUpdateSelectionCriteria;
 

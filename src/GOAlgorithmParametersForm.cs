@@ -74,9 +74,9 @@ namespace PimsGOManagedLibrary
             this.NumberOfPassesValueTextBox.Text = algControls.AlgBoundUpdateControls.NumberBoundUpdatePasses.ToString();
 
             // The radio names and the enum values do not match by name. Batch shows
-            // IncrementalMode, Incremental shows IncrementalModeBndsOnly, and the pairing must
-            // stay the same as in the matching CheckedChanged handlers. A mode with no case here
-            // leaves the designer default, Batch, checked.
+            // IncrementalMode, Incremental shows IncrementalModeBndsOnly, IncrBndsOnly shows
+            // IncrementalModeCutsBndsOnly, and the pairing must stay the same as in the matching
+            // CheckedChanged handlers.
             switch (algControls.CRMatrixUpdateMode)
             {
                 case GPoolAlgorithmControl.eCRMatrixUpdateMode.IncrementalMode:
@@ -84,6 +84,9 @@ namespace PimsGOManagedLibrary
                     break;
                 case GPoolAlgorithmControl.eCRMatrixUpdateMode.IncrementalModeBndsOnly:
                     this.IncrementalModeRadioButton.Checked = true;
+                    break;
+                case GPoolAlgorithmControl.eCRMatrixUpdateMode.IncrementalModeCutsBndsOnly:
+                    this.IncrBndsOnly_radioButton.Checked = true;
                     break;
                 case GPoolAlgorithmControl.eCRMatrixUpdateMode.NoUpdatesMode:
                     this.DoNotUpdateRadioButton.Checked = true;
@@ -653,10 +656,6 @@ namespace PimsGOManagedLibrary
             }
         }
 
-        /// <summary>
-        /// This button writes IncrementalModeCutsBndsOnly, which the constructor switch has no case
-        /// for. On reopening, that mode shows the Batch default instead.
-        /// </summary>
         private void IncrBndsOnly_radioButton_CheckedChanged(Object sender, EventArgs e)
         {
             if (IncrBndsOnly_radioButton.Checked)

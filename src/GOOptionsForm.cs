@@ -321,29 +321,32 @@ namespace PimsGOManagedLibrary
 			BoundRangeThresh_textbox.Text = algBndUpdControls.MinBoundRangeCriterionThreshold.ToString();
 			BoundGradientThresh_textBox.Text = algBndUpdControls.BoundGradientCriterionThreshold.ToString();
 			MaxCandidates_textbox.Text = algBndUpdControls.MaxCandidateVarListSizePct.ToString();
-			// Filter type to index: BndGradient 0, None 1, LargestBndRed 2, MinRangeBnds 3,
-			// ObjContrib 4, OnlyQSPGVars 5. This must mirror
-			// CandSelecOrderPrio_comboBox_SelectedIndexChanged. A type not listed here leaves the
-			// previous selection in place.
+			// Filter type to index: ActiveRLTs 0, ActiveRLTCEs 1, BndGradient 2, ObjContrib 3,
+			// LargestBndRed 4, OnlyQSPGVars 5, as the items are listed. This must mirror
+			// CandSelecOrderPrio_comboBox_SelectedIndexChanged. A type not listed here selects
+			// none.
 			switch(algBndUpdControls.FilterCriterionPriority)
 			{
-				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ObjContrib: 
+				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.LargestBndRed: 
 	                CandSelecOrderPrio_comboBox.SelectedIndex = 4;
 					break;
-				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.LargestBndRed:  
+				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.BndGradient:  
                     CandSelecOrderPrio_comboBox.SelectedIndex = 2;
 					break;
-				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.MinRangeBnds:
+				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ObjContrib:
                     CandSelecOrderPrio_comboBox.SelectedIndex = 3;
 					break;
-				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.None:
+				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ActiveRLTCEs:
                     CandSelecOrderPrio_comboBox.SelectedIndex = 1;
 					break;
-				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.BndGradient:
+				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ActiveRLTs:
                     CandSelecOrderPrio_comboBox.SelectedIndex = 0;
 					break;
 				case PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.OnlyQSPGVars:
                     CandSelecOrderPrio_comboBox.SelectedIndex = 5;
+					break;
+				default:
+					CandSelecOrderPrio_comboBox.SelectedIndex = -1;
 					break;
 			}
 			CombineSelCrit_checkbox.Checked = algBndUpdControls.CombineUpdateSelectionCriteria;
@@ -1744,6 +1747,7 @@ namespace PimsGOManagedLibrary
 			BoundUpdateOptionsForm optionsForm = new BoundUpdateOptionsForm(gpAlgControls);
 			// ... and finally show the form
 			optionsForm.ShowDialog();
+			RefreshFieldContent();
 		}
 
 		private void AlgClosebutton_Click(object sender, System.EventArgs e)
@@ -1761,6 +1765,7 @@ namespace PimsGOManagedLibrary
 			// The strategy form edits the same gpAlgControls instance this dialog uses.
 			GOAlgorithmStrategyForm gpAlgorithmStratForm = new GOAlgorithmStrategyForm(gpAlgControls);
 			gpAlgorithmStratForm.ShowDialog();
+			RefreshFieldContent();
 		}
 
 		#endregion
@@ -2013,6 +2018,7 @@ namespace PimsGOManagedLibrary
 		{
             NLPStrategyForm nlpStrategyForm = new NLPStrategyForm(gpAlgControls);
             nlpStrategyForm.ShowDialog();
+            RefreshFieldContent();
 		}
 
 		private void SummaryLev_comboBox_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -2170,19 +2176,19 @@ namespace PimsGOManagedLibrary
 			switch (this.CandSelecOrderPrio_comboBox.SelectedIndex)
 			{
 				case 0: 
-					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.BndGradient;
+					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ActiveRLTs;
 					break;
 				case 1:
-					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.None;
+					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ActiveRLTCEs;
 					break;
 				case 2:
-					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.LargestBndRed;
+					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.BndGradient;
 					break;
 				case 3:
-					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.MinRangeBnds;
+					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ObjContrib;
 					break;
 				case 4:
-					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.ObjContrib;
+					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.LargestBndRed;
 					break;
 				case 5:
 					this.algBndUpdControls.FilterCriterionPriority = PimsGOalgorithm.GPoolAlgBoundUpdControl.UpdateSelectionFilterType.OnlyQSPGVars;
@@ -2415,12 +2421,10 @@ namespace PimsGOManagedLibrary
 
 		private void UseRLTDeactivation_checkBox_CheckedChanged(object sender, System.EventArgs e)
 		{
-			// Turning the analysis off also clears the bound-update refresh flag, but
-			// RefreshBURLTSet_checkBox is not updated here, so the box may show checked until the
-			// fields are refreshed.
+			// Turning the analysis off also clears the bound-update refresh flag, and its box.
 			this.gpAlgControls.PerformInactiveRLTAnalysisAfterEachBndUpdate = UseRLTDeactivation_checkBox.Checked;
 			if(gpAlgControls.PerformInactiveRLTAnalysisAfterEachBndUpdate == false)
-				gpAlgControls.AlgBoundUpdateControls.RefreshActiveRLTConstraintSetBndUpd = false;
+				RefreshBURLTSet_checkBox.Checked = false;
 		}
 
 		private void StrictRLTViol_checkBox_CheckedChanged(object sender, System.EventArgs e)

@@ -82,6 +82,8 @@ namespace PimsGOManagedLibrary
 			CERlxEpsFactor_textbox.Text  = pGenControl.ConvexEnvelopeRHSEpsFactor.ToString();
 			AllowRLTObj_checkBox.Checked = pGenControl.AllowObjectiveInRLTGen;
 			RlxCnvxEnvelopeRHS_checkBox.Checked = pGenControl.RelaxConvexEnvelopeRhs;
+			RLTOrigRows_checkbox.Checked = (pGenControl.GenRLTOriginalRows > 0);
+			RLTCollLinear_checkBox.Checked = (pGenControl.GenRLTCollateralLinear > 0);
 			// This is loaded before the individual transform boxes. If it is checked, its handler
 			// clears them, and the lines below then restore each one from pGenControl. Restoring a
 			// checked box also clears this box again.

@@ -24,6 +24,8 @@ namespace PimsGOManagedLibrary
 			Thread.CurrentThread.CurrentUICulture = Thread.CurrentThread.CurrentCulture;
 			// Required for Windows Form Designer support
 			InitializeComponent();
+			sChartDisplay.YAxisMinFixed = YAxisMinFixed;
+			sChartDisplay.YAxisMinValue = YAxisMinValue;
 			this.maxNum = maxNum;
 			this.firstObjFn = firstObjFn;
 			// There is one slot per pass, so passes numbered maxNum or higher are dropped.

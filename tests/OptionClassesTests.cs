@@ -33,34 +33,6 @@ namespace PimsGOManagedLibrary.Tests
         }
 
         [Fact]
-        public void PropertyEditShowsInTheActiveArray()
-        {
-            var alg = new GPoolAlgorithmControl();
-            alg.MultiStartStrategy = GPoolAlgorithmControl.eMultiStartStrategy.AllNLPMultiStarts;
-            alg.AlgBoundUpdateControls.DropInactiveNRLT = true;
-            Assert.Equal(3, alg.ActiveIntOptionsArray[GPoolAlgorithmControl.IdxI_MultiStartStrategy]);
-            Assert.Equal(1, alg.AlgBoundUpdateControls.ActiveIntOptionsArray[GPoolAlgBoundUpdControl.IdxI_DropInactiveNRLT]);
-        }
-
-        [Fact]
-        public void PatchedMultiStartSlicesReachThePropertiesInMultiStartFormOrder()
-        {
-            var a = new GPoolAlgorithmControl();
-            int[] ms = Enumerable.Range(101, GPoolAlgorithmControl.NumIntMultiStartOptionEntries).ToArray();
-            double[] msd = Enumerable.Range(1, GPoolAlgorithmControl.NumDblMultiStartOptionEntries).Select(i => i + 0.5).ToArray();
-            Array.Copy(ms, 0, a.ActiveIntOptionsArray, GPoolAlgorithmControl.IdxI_MultiStart1stNLPLimit, ms.Length);
-            Array.Copy(msd, 0, a.ActiveDbleOptionsArray, GPoolAlgorithmControl.IdxD_MultiStartDistFactor, msd.Length);
-            a.SetOptionsFromArrays();
-            Assert.Equal(ms, new[] { a.MultiStart1stNLPLimit, a.MultiStartNon1stNLPLimit, a.MultiStartMaxSolverTime,
-                a.MultiStartMaxSolverNoImprove, a.MultiStartRandSeed, a.MultiStartPointDistFunc, a.MultiStarVarToRandomize,
-                a.MultiStartMaxLocalSave, a.MultiStartMaxTrialPoints, a.MultiStartMeritFilter, a.MultiStartDistFilter,
-                a.MultiStartBasinOverlap, a.MultiStartK1, a.MultiStartK2, a.MultiStartWaitCycle, a.MultiStartCompareAlg,
-                a.MultiStartLinearMerit, a.MultiStartShowPlot });
-            Assert.Equal(msd, new[] { a.MultiStartDistFactor, a.MultiStartBasinDecrease, a.MultiStartThresholdDecrease,
-                a.MultiStartCompareTol, a.MultiStartMinPlotValue, a.MultiStartYAxisMinFixed, a.MultiStartYAxisMinValue });
-        }
-
-        [Fact]
         public void ResetGivesDefaultsAndCancelGivesTheValuesAtConstruction()
         {
             var b = new GPoolAlgBoundUpdControl();

@@ -68,30 +68,50 @@ namespace PimsGOManagedLibrary.Tests
         }
 
         [Fact]
-        public void SubDialogButtonsEditTheDialogsOptions()
+        public void SubDialogButtonsEditTheDialogsOptionsAndTheTabsShowThem()
         {
             var alg = new GPoolAlgorithmControl();
             bool strict = !alg.RLTviolationTestStrict, dropNRLT = !alg.AlgBoundUpdateControls.DropInactiveNRLT;
             var opened = new List<Type>();
             Exception error = null;
             using (var form = new GOOptionsForm(new GPoolGenerationControl(), alg))
-            using (OnNewForms(f =>
             {
-                opened.Add(f.GetType());
-                if (f is NLPStrategyForm) FormDriver.Control<RadioButton>(f, "MS_AllNLP_radioButton").Checked = true;
-                if (f is BoundUpdateOptionsForm) FormDriver.Control<CheckBox>(f, "DropNRLT_checkbox").Checked = dropNRLT;
-                if (f is GOAlgorithmStrategyForm) FormDriver.Control<CheckBox>(f, "StrictRLTViol_checkBox").Checked = strict;
-                if (f is MultiStartOptionsForm) FormDriver.Type(f, "MS_K1_textBox", "9", "MS_K1_textBox_Leave");
-                f.Close();
-            }, e => error = e))
-                foreach (string b in new[] { "NLPStrategy_button", "BoundUpdateCandConfig_button", "AlgorithmStrategy_button", "MSOptionForm_button" })
-                    Click(form, b);
+                using (OnNewForms(f =>
+                {
+                    opened.Add(f.GetType());
+                    if (f is NLPStrategyForm) FormDriver.Control<RadioButton>(f, "MS_AllNLP_radioButton").Checked = true;
+                    if (f is BoundUpdateOptionsForm) FormDriver.Control<CheckBox>(f, "DropNRLT_checkbox").Checked = dropNRLT;
+                    if (f is GOAlgorithmStrategyForm) FormDriver.Control<CheckBox>(f, "StrictRLTViol_checkBox").Checked = strict;
+                    if (f is MultiStartOptionsForm) FormDriver.Type(f, "MS_K1_textBox", "9", "MS_K1_textBox_Leave");
+                    f.Close();
+                }, e => error = e))
+                    foreach (string b in new[] { "NLPStrategy_button", "BoundUpdateCandConfig_button", "AlgorithmStrategy_button", "MSOptionForm_button" })
+                        Click(form, b);
+                Assert.Equal((int)GPoolAlgorithmControl.eMultiStartStrategy.AllNLPMultiStarts, FormDriver.Control<ComboBox>(form, "MSStrategy_comboBox").SelectedIndex);
+                Assert.Equal(dropNRLT, FormDriver.Control<CheckBox>(form, "DropNRLT_checkbox").Checked);
+                Assert.Equal(strict, FormDriver.Control<CheckBox>(form, "StrictRLTViol_checkBox").Checked);
+            }
             Assert.Null(error);
             Assert.Equal(new[] { typeof(NLPStrategyForm), typeof(BoundUpdateOptionsForm), typeof(GOAlgorithmStrategyForm), typeof(MultiStartOptionsForm) }, opened);
             Assert.Equal(GPoolAlgorithmControl.eMultiStartStrategy.AllNLPMultiStarts, alg.MultiStartStrategy);
             Assert.Equal(dropNRLT, alg.AlgBoundUpdateControls.DropInactiveNRLT);
             Assert.Equal(strict, alg.RLTviolationTestStrict);
             Assert.Equal(9, alg.MultiStartK1);
+        }
+
+        [Fact]
+        public void TurningRLTDeactivationOffClearsTheRefreshBoxItStores()
+        {
+            var alg = new GPoolAlgorithmControl();
+            alg.PerformInactiveRLTAnalysisAfterEachBndUpdate = true;
+            alg.AlgBoundUpdateControls.RefreshActiveRLTConstraintSetBndUpd = true;
+            using (var form = new GOOptionsForm(new GPoolGenerationControl(), alg))
+            {
+                Assert.True(FormDriver.Control<CheckBox>(form, "RefreshBURLTSet_checkBox").Checked);
+                FormDriver.Control<CheckBox>(form, "UseRLTDeactivation_checkBox").Checked = false;
+                Assert.False(FormDriver.Control<CheckBox>(form, "RefreshBURLTSet_checkBox").Checked);
+            }
+            Assert.False(alg.AlgBoundUpdateControls.RefreshActiveRLTConstraintSetBndUpd);
         }
 
         [Fact]
@@ -138,6 +158,19 @@ namespace PimsGOManagedLibrary.Tests
         }
 
         [Fact]
+        public void GenerationDialogShowsTheStoredRLTRowSettingsAndKeepsThem()
+        {
+            var gen = new GPoolGenerationControl { GenRLTOriginalRows = 0, GenRLTCollateralLinear = 2 };
+            using (var form = new GPoolGenOptionsForm(gen))
+            {
+                Assert.False(FormDriver.Control<CheckBox>(form, "RLTOrigRows_checkbox").Checked);
+                Assert.True(FormDriver.Control<CheckBox>(form, "RLTCollLinear_checkBox").Checked);
+            }
+            Assert.Equal(0, gen.GenRLTOriginalRows);
+            Assert.Equal(2, gen.GenRLTCollateralLinear);
+        }
+
+        [Fact]
         public void AlgorithmParametersDialogChangesItsOptionsAndOpensTheBoundUpdateDialog()
         {
             var alg = new GPoolAlgorithmControl();
@@ -172,24 +205,43 @@ namespace PimsGOManagedLibrary.Tests
             Assert.False(gen.TransformOriginal);
         }
 
+        // The candidate priorities in the order of the combo's items, and the radios of the bound update candidates dialog that name them.
+        static readonly Filter[] Listed = { Filter.ActiveRLTs, Filter.ActiveRLTCEs, Filter.BndGradient, Filter.ObjContrib, Filter.LargestBndRed, Filter.OnlyQSPGVars };
+        static readonly string[] Radios = { "ActiveRLTVars_radioButton", "ActiveRLTCEvars_radioButton", "BoundGradient_radioButton",
+            "ObjectiveContr_radiobutton", "LrgstBndReduc_radiobutton", "QSPGVars_radioButton" };
+
         [Fact]
-        public void CandidatePriorityIndexMapsToItsFilterAndBack()
+        public void CandidatePriorityItemStoresTheFilterItNamesAndShowsItAgain()
         {
             var gen = new GPoolGenerationControl();
             var alg = new GPoolAlgorithmControl();
-            Filter[] mapped = { Filter.BndGradient, Filter.None, Filter.LargestBndRed, Filter.MinRangeBnds, Filter.ObjContrib, Filter.OnlyQSPGVars };
-            for (int i = 0; i < mapped.Length; i++)
+            using (var form = new GOOptionsForm(gen, alg))
+                Assert.Equal(-1, FormDriver.Control<ComboBox>(form, "CandSelecOrderPrio_comboBox").SelectedIndex);
+            Assert.Equal(Filter.MinRangeBnds, alg.AlgBoundUpdateControls.FilterCriterionPriority);
+            for (int i = 0; i < Listed.Length; i++)
             {
                 using (var form = new GOOptionsForm(gen, alg))
                     FormDriver.Control<ComboBox>(form, "CandSelecOrderPrio_comboBox").SelectedIndex = i;
-                Assert.Equal(mapped[i], alg.AlgBoundUpdateControls.FilterCriterionPriority);
+                Assert.Equal(Listed[i], alg.AlgBoundUpdateControls.FilterCriterionPriority);
                 using (var form = new GOOptionsForm(gen, alg))
                     Assert.Equal(i, FormDriver.Control<ComboBox>(form, "CandSelecOrderPrio_comboBox").SelectedIndex);
             }
-            using (var form = new BoundUpdateOptionsForm(alg))
+        }
+
+        [Fact]
+        public void CandidatePriorityRadioShowsAgainAndOpeningChangesNothing()
+        {
+            var alg = new GPoolAlgorithmControl();
+            using (new BoundUpdateOptionsForm(alg)) { }
+            Assert.Equal(Filter.MinRangeBnds, alg.AlgBoundUpdateControls.FilterCriterionPriority);
+            for (int i = 0; i < Radios.Length; i++)
             {
-                FormDriver.Control<RadioButton>(form, "ActiveRLTCEvars_radioButton").Checked = true;
-                Assert.Equal(Filter.ActiveRLTCEs, alg.AlgBoundUpdateControls.FilterCriterionPriority);
+                using (var form = new BoundUpdateOptionsForm(alg))
+                    FormDriver.Control<RadioButton>(form, Radios[i]).Checked = true;
+                Assert.Equal(Listed[i], alg.AlgBoundUpdateControls.FilterCriterionPriority);
+                using (var form = new BoundUpdateOptionsForm(alg))
+                    Assert.True(FormDriver.Control<RadioButton>(form, Radios[i]).Checked);
+                Assert.Equal(Listed[i], alg.AlgBoundUpdateControls.FilterCriterionPriority);
             }
         }
 
@@ -203,9 +255,8 @@ namespace PimsGOManagedLibrary.Tests
                 using (var form = new GOAlgorithmParametersForm(alg))
                     FormDriver.Control<RadioButton>(form, radios[mode]).Checked = true;
                 Assert.Equal((GPoolAlgorithmControl.eCRMatrixUpdateMode)mode, alg.CRMatrixUpdateMode);
-                // IncrementalModeCutsBndsOnly has no case in the constructor: it shows the Batch default
                 using (var form = new GOAlgorithmParametersForm(alg))
-                    Assert.True(FormDriver.Control<RadioButton>(form, radios[mode == 2 ? 0 : mode]).Checked);
+                    Assert.True(FormDriver.Control<RadioButton>(form, radios[mode]).Checked);
             }
         }
 

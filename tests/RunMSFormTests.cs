@@ -31,5 +31,17 @@ namespace PimsGOManagedLibrary.Tests
                 Assert.Equal(new double[] { 100, 120, 90 }, plotted[1]);
             }
         }
+
+        [Fact]
+        public void FixedYAxisMinimumStartsTheAxis()
+        {
+            var exec = new PIMSGOExec();
+            exec.CreateMSChart(5, 100, 1e30, true, 50);
+            using (var form = (RunMSForm)Field(exec, "msForm"))
+            {
+                exec.UpdateMSChart(120, 0);
+                Assert.Equal(50, ((SimpleCharting.SChart)Field(form, "sChartDisplay")).GetAxis(1, false).StartValue);
+            }
+        }
     }
 }

@@ -24,17 +24,26 @@ namespace PimsGOManagedLibrary.Tests
             return a;
         }
 
-        [Fact]
-        public void HaverlyRunEndsAtTheGlobalOptimumWithASmallGap()
+        // Default options; null is the example Haverly model. ONESIDEDG001: a substitution with a one-sided
+        // bound; OBJCONSTG001: a substitution's constant in the objective; TRILINEAR001: RLT rows of products
+        // of three columns become products of four.
+        [Theory]
+        [InlineData(null, 400.0)]
+        [InlineData("ONESIDEDG001.mps", 10.0)]
+        public void RunEndsAtTheGlobalOptimumWithASmallGap(string model, double optimum)
         {
             var monitor = new ProgressRecorder();
-            GPoolAlgorithm a = Build(TestModels.Haverly(), new GPoolGenerationControl(), new GPoolAlgorithmControl(), monitor);
+            GPoolAlgorithm a = Build(model == null ? TestModels.Haverly() : TestModels.Read(TestModels.Model(model)),
+                new GPoolGenerationControl(), new GPoolAlgorithmControl(), monitor);
             a.InitializeGPoolAlgorithm();
             a.MultiPassAlgorithm();
             Assert.Equal((int)GPoolAlgorithmState.eGPoolAlgorithmHalt.GPoolAlgHaltNo, a.AlgorithmState.AlgorithmHalt);
             Assert.Equal(GPoolAlgorithmState.eGPoolAlgCompletionStatus.GPoolAlgorithmCompletedCROptimalityGapSmall, a.AlgorithmState.AlgCompletionStatus);
-            Assert.Equal(400.0, a.AlgorithmState.NLPObjectiveValue, 3);
-            Assert.Equal(400.0, a.AlgorithmState.ConvexRlxObjectiveValue, 3);
+            Assert.Equal(optimum, a.AlgorithmState.NLPObjectiveValue, 3);
+            Assert.Equal(optimum, a.AlgorithmState.ConvexRlxObjectiveValue, 3);
+            // the objective row of the relaxation's solution (written to GOCR_Solution) holds the same value
+            Assert.Equal(optimum, a.ConvexRlxStructures.ConvexRelaxationXNLP.ObjectiveRow.Evaluate(), 3);
+            Assert.Equal(1, a.AlgorithmState.LastLPSolutionStatus);
             Assert.Equal(0, a.AlgorithmState.LastLPSolverStatus);
         }
 

@@ -190,13 +190,9 @@ namespace PimsGOalgorithm
                 var terms = e.LinearTerms.OrderBy(t => ProductCount(t.Key)).ToList();
                 IXLPVariable y = terms[0].Key, x = terms[1].Key;
                 double b = terms[0].Value, a = terms[1].Value, r = e.Rhs;
-                // y's bounds become bounds on x: a x = r - b y
-                double[] ends = { y.BoundLower, y.BoundUpper };
-                if (ends.All(Finite))
-                {
-                    double x1 = (r - b * ends[0]) / a, x2 = (r - b * ends[1]) / a;
-                    Tighten(x, Math.Min(x1, x2), Math.Max(x1, x2));
-                }
+                // y's bounds become bounds on x: a x = r - b y (an infinite end of y leaves that end of x free)
+                double[] ends = new[] { y.BoundLower, y.BoundUpper }.Select(e => Finite(e) ? (r - b * e) / a : -Math.Sign(b / a) * e).ToArray();
+                Tighten(x, ends.Min(), ends.Max());
                 target.RemoveEquation(e);
                 Replace(y, r / b, -a / b, x, false);
                 target.RemoveVariable(y);

@@ -30,6 +30,7 @@ namespace PimsGOManagedLibrary.Tests
         [Theory]
         [InlineData(null, 400.0)]
         [InlineData("ONESIDEDG001.mps", 10.0)]
+        [InlineData("OBJCONSTG001.mps", 10.0)]
         public void RunEndsAtTheGlobalOptimumWithASmallGap(string model, double optimum)
         {
             var monitor = new ProgressRecorder();

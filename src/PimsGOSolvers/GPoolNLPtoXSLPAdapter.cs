@@ -145,7 +145,8 @@ namespace PimsGOSolvers
                 solver.SetStart(columns[j].Name, start[j]);
             solver.Solve();
             x = columns.Select(v => solver.Value(v.Name)).ToArray();
-            obj = solver.Objective;
+            // the solver leaves out the objective row's RHS, minus the constant of the objective
+            obj = solver.Objective - (model.ObjectiveRow == null ? 0.0 : model.ObjectiveRow.Rhs);
             var st = solver.Status == XSLP.StatusOptimal ? eNLPSolverSolutionStatus.NLPSolverSolutionStatus_Optimal
                 : solver.Status == XSLP.StatusInfeasible ? eNLPSolverSolutionStatus.NLPSolverSolutionStatus_Infeasible
                 : solver.Status == XSLP.StatusUnbounded ? eNLPSolverSolutionStatus.NLPSolverSolutionStatus_Unbounded

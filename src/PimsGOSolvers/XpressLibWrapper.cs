@@ -28,6 +28,7 @@ namespace PimsGOSolvers
         readonly Dictionary<string, Row> rowByName = new Dictionary<string, Row>();
         readonly List<Row> rows = new List<Row>();
         Row objectiveRow;
+        double objectiveRhs;
         int objectiveColumn = -1;
         bool maximize = true;
         double[] colValue = new double[0], reducedCost = new double[0], rowActivity = new double[0];
@@ -74,7 +75,10 @@ namespace PimsGOSolvers
                     continue;
                 AddRow(e);
                 if (e == lp.ObjectiveRow)
+                {
                     objectiveRow = rows[rows.Count - 1];
+                    objectiveRhs = e.Rhs;
+                }
             }
         }
 
@@ -139,8 +143,11 @@ namespace PimsGOSolvers
                 if (objectiveColumn >= 0)
                     obj.SetCoefficient(v[objectiveColumn], 1.0);
                 else if (objectiveRow != null)
+                {
                     foreach (var t in objectiveRow.Coefs)
                         obj.SetCoefficient(v[t.Key], t.Value);
+                    obj.SetOffset(-objectiveRhs);
+                }
                 obj.SetOptimizationDirection(maximize);
                 var p = new MPSolverParameters();
                 p.SetIntegerParam(MPSolverParameters.IntegerParam.LP_ALGORITHM, algorithm == 1 ? (int)MPSolverParameters.LpAlgorithmValues.PRIMAL

@@ -134,7 +134,8 @@ namespace PimsGOalgorithm
             Progress(m => { m.UpdateStatusDisplay(); m.RefreshProgressGraph(); });
         }
 
-        /// <summary>Objective cap (objective &lt;= DefaultCRObjUpperBnd) and cut (objective &gt;= best NLP) rows.</summary>
+        /// <summary>Objective cap (objective &lt;= DefaultCRObjUpperBnd) and cut (objective &gt;= best NLP) rows: the
+        /// objective's linear terms, their bounds moved by its RHS.</summary>
         void AddObjectiveRows()
         {
             foreach (string name in new[] { ObjCapRow, ObjCutRow })
@@ -143,7 +144,7 @@ namespace PimsGOalgorithm
                 if (old != null)
                     CR.RemoveEquation(old);
                 IXLPEquation e = CR.AddEquation(name, name == ObjCapRow ? XLPEquation.EqnTypeLE : XLPEquation.EqnTypeGE,
-                    name == ObjCapRow ? AlgorithmControl.DefaultCRObjUpperBnd : -XLPMgr.Infinity);
+                    name == ObjCapRow ? AlgorithmControl.DefaultCRObjUpperBnd + CR.ObjectiveRow.Rhs : -XLPMgr.Infinity);
                 foreach (var t in CR.ObjectiveRow.LinearTerms)
                     e.AddLinear(t.Key, t.Value);
             }
@@ -450,7 +451,7 @@ namespace PimsGOalgorithm
                 double best = AlgorithmState.NLPObjectiveValue;
                 double relax = Math.Max(AlgorithmControl.LPBoundUpdateObjRelaxFactor * Math.Abs(best), 1.0e-7 * Math.Max(1.0, Math.Abs(best)));
                 lp.SetRowActive(ObjCutRow, true);
-                lp.SetRowBounds(ObjCutRow, best - relax, XLPMgr.Infinity);
+                lp.SetRowBounds(ObjCutRow, best - relax + CR.ObjectiveRow.Rhs, XLPMgr.Infinity);
             }
             double norm = 0.0;
             AlgBoundUpdData.LastPassReduction.Clear();

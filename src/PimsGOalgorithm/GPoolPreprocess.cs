@@ -251,7 +251,7 @@ namespace PimsGOalgorithm
                         .Select(r => Tuple.Create(r, r.EqnType, SideRhs(r))).ToList();
                     if (control.AllowObjectiveInRLTGen && objective != null && !objective.IsNonlinear
                         && control.InitialNLPObjLowerBound > -1.0e20)
-                        rows.Add(Tuple.Create(objective, XLPEquation.EqnTypeGE, control.InitialNLPObjLowerBound));
+                        rows.Add(Tuple.Create(objective, XLPEquation.EqnTypeGE, control.InitialNLPObjLowerBound + objective.Rhs));
                     foreach (var r in rows)
                         if (control.GenRLTCollateralLinear == 1 || !r.Item1.LinearTerms.Keys.Any(v => IsQuality(v.Name)))
                             AddRLTs("LRLT", r.Item1, r.Item2, r.Item3, PartnersOf(r.Item1.LinearTerms.Keys));

@@ -63,7 +63,7 @@ namespace PimsGOxlp
         bool IsNonlinear { get; }
         /// <summary>Adds coef to the linear coefficient of the column.</summary>
         void AddLinear(IXLPVariable v, double coef);
-        /// <summary>Activity at the given column values.</summary>
+        /// <summary>Activity at the given column values; of a free (objective) row less its RHS, which holds minus its constant.</summary>
         double Evaluate();
     }
 

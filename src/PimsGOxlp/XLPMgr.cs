@@ -104,7 +104,7 @@ namespace PimsGOxlp
                     prod *= f.Value;
                 act += prod;
             }
-            return act;
+            return EqnType == EqnTypeFree || EqnType == EqnTypeCosted ? act - Rhs : act;
         }
 
         public void EvaluateJacobian()

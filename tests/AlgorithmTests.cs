@@ -31,6 +31,7 @@ namespace PimsGOManagedLibrary.Tests
         [InlineData(null, 400.0)]
         [InlineData("ONESIDEDG001.mps", 10.0)]
         [InlineData("OBJCONSTG001.mps", 10.0)]
+        [InlineData("TRILINEAR001.mps", 2.0)]
         public void RunEndsAtTheGlobalOptimumWithASmallGap(string model, double optimum)
         {
             var monitor = new ProgressRecorder();

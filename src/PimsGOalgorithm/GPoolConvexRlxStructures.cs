@@ -93,7 +93,7 @@ namespace PimsGOalgorithm
             up = p.Max();
         }
 
-        /// <summary>The W column for the product of the given columns (two or three), made when missing.</summary>
+        /// <summary>The W column for the product of the given columns (two or more: W of all but the last times the last), made when missing.</summary>
         public IXLPVariable GetW(IList<IXLPVariable> factors, bool fromRLT, bool fromMRLT)
         {
             var f = factors.OrderBy(v => v.Name, StringComparer.Ordinal).ToList();
@@ -101,7 +101,7 @@ namespace PimsGOalgorithm
             GPoolWTerm t;
             if (!WTerms.TryGetValue(key, out t))
             {
-                IXLPVariable x = f.Count == 3 ? GetW(f.Take(2).ToList(), fromRLT, fromMRLT) : f[0];
+                IXLPVariable x = f.Count > 2 ? GetW(f.Take(f.Count - 1).ToList(), fromRLT, fromMRLT) : f[0];
                 IXLPVariable y = f[f.Count - 1];
                 var w = ConvexRelaxationXNLP.AddVariable("W_" + string.Join("_", f.Select(v => v.Name)),
                     -XLPMgr.Infinity, XLPMgr.Infinity, 0.0);

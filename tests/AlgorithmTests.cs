@@ -113,5 +113,18 @@ namespace PimsGOManagedLibrary.Tests
             b.FilterCriterionPriority = GPoolAlgBoundUpdControl.UpdateSelectionFilterType.None;
             Assert.Equal(new[] { "PURCA", "PURCB", "PURCCX", "PURCCY", "SELLX", "SELLY", "W_FPX_QPOOL", "W_FPY_QPOOL" }, a.SelectCandidates());
         }
+
+        [Fact]
+        public void MRLTWColumnsAreCandidatesWhenTheOptionSaysSo()
+        {
+            var alg = new GPoolAlgorithmControl();
+            alg.AlgBoundUpdateControls.UpdatePassScreenAll = false;
+            GPoolAlgorithm a = Build(TestModels.Haverly(), new GPoolGenerationControl(), alg, new ProgressRecorder());
+            Func<int> mrltCandidates = () => a.SelectCandidates().Count(n =>
+                a.ConvexRlxStructures.WTermOf(a.ConvexRlxStructures.ConvexRelaxationXNLP.IVariableCollection[n])?.FromMRLT == true);
+            Assert.Equal(0, mrltCandidates());
+            alg.AlgBoundUpdateControls.IncludeMRLTVarsAsCandidates = true;
+            Assert.True(mrltCandidates() > 0);
+        }
     }
 }

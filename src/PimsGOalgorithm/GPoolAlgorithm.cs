@@ -568,7 +568,7 @@ namespace PimsGOalgorithm
                 {
                     GPoolWTerm w = structures.WTermOf(v);
                     bool pick = w != null
-                        ? BndCtl.UpdatePassScreenWvar && (!w.FromMRLT || BndCtl.IncludeMRLTVarsAsCandidates) && !w.FromRLT
+                        ? BndCtl.UpdatePassScreenWvar && (w.FromMRLT ? BndCtl.IncludeMRLTVarsAsCandidates : !w.FromRLT)
                         : v.Name.StartsWith("PURC") ? BndCtl.UpdatePassScreenPURC
                         : v.Name.StartsWith("SELL") ? BndCtl.UpdatePassScreenSELL
                         : v.Name.StartsWith("S") && BndCtl.UpdatePassScreenSxxx;

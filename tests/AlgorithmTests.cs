@@ -78,6 +78,17 @@ namespace PimsGOManagedLibrary.Tests
         }
 
         [Fact]
+        public void RelaxationObjectiveChangeIsTestedOnlyOnPassesThatReSolveIt()
+        {
+            GPoolAlgorithm a = WeakRun(new ProgressRecorder(), 2);
+            a.AlgorithmControl.ConvexRlxReSolveUpdatePassFrequency = 2;
+            a.AlgorithmControl.NumPassBeforeCRObjDeltaCheck = 1;
+            a.InitializeGPoolAlgorithm();
+            a.MultiPassAlgorithm();
+            Assert.Equal(2, a.AlgorithmState.BoundMinMaxPassesCompleted);
+        }
+
+        [Fact]
         public void InfeasibleRelaxationHaltsButOnlyRecordsTheStatusUnderTheInitialConfidence()
         {
             IXLPMgr m = TestModels.Haverly();

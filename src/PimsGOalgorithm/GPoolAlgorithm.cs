@@ -339,15 +339,17 @@ namespace PimsGOalgorithm
                 {
                     int pass = ++AlgorithmState.CurrentBoundMinMaxPass;
                     Progress(m => m.SetStatusMessage(String.Format(Strings.PassProgress, pass, maxPasses, (int)runTime.Elapsed.TotalSeconds)));
-                    double crBefore = AlgorithmState.ConvexRlxObjectiveValue;
+                    bool resolveCR = AlgorithmControl.ConvexRlxReSolveUpdatePassFrequency > 0
+                        && pass % AlgorithmControl.ConvexRlxReSolveUpdatePassFrequency == 0;
+                    // the objective at the last re-solve; none (1e30) on a pass that does not re-solve
+                    double crBefore = resolveCR ? AlgorithmState.ConvexRlxObjectiveValue : 1.0e30;
                     if (!BoundUpdatePass(pass))
                         return;
                     RenewRelaxation();
                     if (AlgorithmControl.IntegrateNLPSolver && AlgorithmControl.NLPReSolveUpdatePassFrequency > 0
                         && pass % AlgorithmControl.NLPReSolveUpdatePassFrequency == 0 && BoundsMovedSinceNLPSolve())
                         SolveNLP();
-                    if (AlgorithmControl.ConvexRlxReSolveUpdatePassFrequency > 0
-                        && pass % AlgorithmControl.ConvexRlxReSolveUpdatePassFrequency == 0 && !SolveCR())
+                    if (resolveCR && !SolveCR())
                     {
                         AlgorithmState.AlgorithmHalt = (int)GPoolAlgorithmState.eGPoolAlgorithmHalt.GPoolAlgHaltCRFailure;
                         return;
@@ -372,7 +374,8 @@ namespace PimsGOalgorithm
 
         /// <summary>
         /// The stop rules, in order: a small gap; after a pass (crBefore set) a small relative change
-        /// of the relaxation objective (from NumPassBeforeCRObjDeltaCheck on) or bound delta norm; the pass limit.
+        /// of the relaxation objective since its last re-solve (on passes that re-solve it, from
+        /// NumPassBeforeCRObjDeltaCheck on) or bound delta norm; the pass limit.
         /// </summary>
         bool StopRule(int maxPasses, double? crBefore)
         {

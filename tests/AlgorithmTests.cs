@@ -24,17 +24,28 @@ namespace PimsGOManagedLibrary.Tests
             return a;
         }
 
-        [Fact]
-        public void HaverlyRunEndsAtTheGlobalOptimumWithASmallGap()
+        // Default options; null is the example Haverly model. ONESIDEDG001: a substitution with a one-sided
+        // bound; OBJCONSTG001: a substitution's constant in the objective; TRILINEAR001: RLT rows of products
+        // of three columns become products of four.
+        [Theory]
+        [InlineData(null, 400.0)]
+        [InlineData("ONESIDEDG001.mps", 10.0)]
+        [InlineData("OBJCONSTG001.mps", 10.0)]
+        [InlineData("TRILINEAR001.mps", 2.0)]
+        public void RunEndsAtTheGlobalOptimumWithASmallGap(string model, double optimum)
         {
             var monitor = new ProgressRecorder();
-            GPoolAlgorithm a = Build(TestModels.Haverly(), new GPoolGenerationControl(), new GPoolAlgorithmControl(), monitor);
+            GPoolAlgorithm a = Build(model == null ? TestModels.Haverly() : TestModels.Read(TestModels.Model(model)),
+                new GPoolGenerationControl(), new GPoolAlgorithmControl(), monitor);
             a.InitializeGPoolAlgorithm();
             a.MultiPassAlgorithm();
             Assert.Equal((int)GPoolAlgorithmState.eGPoolAlgorithmHalt.GPoolAlgHaltNo, a.AlgorithmState.AlgorithmHalt);
             Assert.Equal(GPoolAlgorithmState.eGPoolAlgCompletionStatus.GPoolAlgorithmCompletedCROptimalityGapSmall, a.AlgorithmState.AlgCompletionStatus);
-            Assert.Equal(400.0, a.AlgorithmState.NLPObjectiveValue, 3);
-            Assert.Equal(400.0, a.AlgorithmState.ConvexRlxObjectiveValue, 3);
+            Assert.Equal(optimum, a.AlgorithmState.NLPObjectiveValue, 3);
+            Assert.Equal(optimum, a.AlgorithmState.ConvexRlxObjectiveValue, 3);
+            // the objective row of the relaxation's solution (written to GOCR_Solution) holds the same value
+            Assert.Equal(optimum, a.ConvexRlxStructures.ConvexRelaxationXNLP.ObjectiveRow.Evaluate(), 3);
+            Assert.Equal(1, a.AlgorithmState.LastLPSolutionStatus);
             Assert.Equal(0, a.AlgorithmState.LastLPSolverStatus);
         }
 
@@ -64,6 +75,17 @@ namespace PimsGOManagedLibrary.Tests
             Assert.Equal(3, monitor.Passes);
             Assert.Equal(GPoolAlgorithmState.eGPoolAlgCompletionStatus.GPoolAlgorithmCompletedMaximumPasses, a.AlgorithmState.AlgCompletionStatus);
             Assert.True(a.AlgorithmState.ConvexRlxObjectiveValue >= 400 - 1e-6);
+        }
+
+        [Fact]
+        public void RelaxationObjectiveChangeIsTestedOnlyOnPassesThatReSolveIt()
+        {
+            GPoolAlgorithm a = WeakRun(new ProgressRecorder(), 2);
+            a.AlgorithmControl.ConvexRlxReSolveUpdatePassFrequency = 2;
+            a.AlgorithmControl.NumPassBeforeCRObjDeltaCheck = 1;
+            a.InitializeGPoolAlgorithm();
+            a.MultiPassAlgorithm();
+            Assert.Equal(2, a.AlgorithmState.BoundMinMaxPassesCompleted);
         }
 
         [Fact]
@@ -101,6 +123,19 @@ namespace PimsGOManagedLibrary.Tests
             b.MinBoundRangeCriterionThreshold = 0;
             b.FilterCriterionPriority = GPoolAlgBoundUpdControl.UpdateSelectionFilterType.None;
             Assert.Equal(new[] { "PURCA", "PURCB", "PURCCX", "PURCCY", "SELLX", "SELLY", "W_FPX_QPOOL", "W_FPY_QPOOL" }, a.SelectCandidates());
+        }
+
+        [Fact]
+        public void MRLTWColumnsAreCandidatesWhenTheOptionSaysSo()
+        {
+            var alg = new GPoolAlgorithmControl();
+            alg.AlgBoundUpdateControls.UpdatePassScreenAll = false;
+            GPoolAlgorithm a = Build(TestModels.Haverly(), new GPoolGenerationControl(), alg, new ProgressRecorder());
+            Func<int> mrltCandidates = () => a.SelectCandidates().Count(n =>
+                a.ConvexRlxStructures.WTermOf(a.ConvexRlxStructures.ConvexRelaxationXNLP.IVariableCollection[n])?.FromMRLT == true);
+            Assert.Equal(0, mrltCandidates());
+            alg.AlgBoundUpdateControls.IncludeMRLTVarsAsCandidates = true;
+            Assert.True(mrltCandidates() > 0);
         }
     }
 }

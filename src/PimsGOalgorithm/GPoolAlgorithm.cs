@@ -134,7 +134,8 @@ namespace PimsGOalgorithm
             Progress(m => { m.UpdateStatusDisplay(); m.RefreshProgressGraph(); });
         }
 
-        /// <summary>Objective cap (objective &lt;= DefaultCRObjUpperBnd) and cut (objective &gt;= best NLP) rows.</summary>
+        /// <summary>Objective cap (objective &lt;= DefaultCRObjUpperBnd) and cut (objective &gt;= best NLP) rows: the
+        /// objective's linear terms, their bounds moved by its RHS.</summary>
         void AddObjectiveRows()
         {
             foreach (string name in new[] { ObjCapRow, ObjCutRow })
@@ -143,7 +144,7 @@ namespace PimsGOalgorithm
                 if (old != null)
                     CR.RemoveEquation(old);
                 IXLPEquation e = CR.AddEquation(name, name == ObjCapRow ? XLPEquation.EqnTypeLE : XLPEquation.EqnTypeGE,
-                    name == ObjCapRow ? AlgorithmControl.DefaultCRObjUpperBnd : -XLPMgr.Infinity);
+                    name == ObjCapRow ? AlgorithmControl.DefaultCRObjUpperBnd + CR.ObjectiveRow.Rhs : -XLPMgr.Infinity);
                 foreach (var t in CR.ObjectiveRow.LinearTerms)
                     e.AddLinear(t.Key, t.Value);
             }
@@ -338,15 +339,17 @@ namespace PimsGOalgorithm
                 {
                     int pass = ++AlgorithmState.CurrentBoundMinMaxPass;
                     Progress(m => m.SetStatusMessage(String.Format(Strings.PassProgress, pass, maxPasses, (int)runTime.Elapsed.TotalSeconds)));
-                    double crBefore = AlgorithmState.ConvexRlxObjectiveValue;
+                    bool resolveCR = AlgorithmControl.ConvexRlxReSolveUpdatePassFrequency > 0
+                        && pass % AlgorithmControl.ConvexRlxReSolveUpdatePassFrequency == 0;
+                    // the objective at the last re-solve; none (1e30) on a pass that does not re-solve
+                    double crBefore = resolveCR ? AlgorithmState.ConvexRlxObjectiveValue : 1.0e30;
                     if (!BoundUpdatePass(pass))
                         return;
                     RenewRelaxation();
                     if (AlgorithmControl.IntegrateNLPSolver && AlgorithmControl.NLPReSolveUpdatePassFrequency > 0
                         && pass % AlgorithmControl.NLPReSolveUpdatePassFrequency == 0 && BoundsMovedSinceNLPSolve())
                         SolveNLP();
-                    if (AlgorithmControl.ConvexRlxReSolveUpdatePassFrequency > 0
-                        && pass % AlgorithmControl.ConvexRlxReSolveUpdatePassFrequency == 0 && !SolveCR())
+                    if (resolveCR && !SolveCR())
                     {
                         AlgorithmState.AlgorithmHalt = (int)GPoolAlgorithmState.eGPoolAlgorithmHalt.GPoolAlgHaltCRFailure;
                         return;
@@ -371,7 +374,8 @@ namespace PimsGOalgorithm
 
         /// <summary>
         /// The stop rules, in order: a small gap; after a pass (crBefore set) a small relative change
-        /// of the relaxation objective (from NumPassBeforeCRObjDeltaCheck on) or bound delta norm; the pass limit.
+        /// of the relaxation objective since its last re-solve (on passes that re-solve it, from
+        /// NumPassBeforeCRObjDeltaCheck on) or bound delta norm; the pass limit.
         /// </summary>
         bool StopRule(int maxPasses, double? crBefore)
         {
@@ -450,7 +454,7 @@ namespace PimsGOalgorithm
                 double best = AlgorithmState.NLPObjectiveValue;
                 double relax = Math.Max(AlgorithmControl.LPBoundUpdateObjRelaxFactor * Math.Abs(best), 1.0e-7 * Math.Max(1.0, Math.Abs(best)));
                 lp.SetRowActive(ObjCutRow, true);
-                lp.SetRowBounds(ObjCutRow, best - relax, XLPMgr.Infinity);
+                lp.SetRowBounds(ObjCutRow, best - relax + CR.ObjectiveRow.Rhs, XLPMgr.Infinity);
             }
             double norm = 0.0;
             AlgBoundUpdData.LastPassReduction.Clear();
@@ -567,7 +571,7 @@ namespace PimsGOalgorithm
                 {
                     GPoolWTerm w = structures.WTermOf(v);
                     bool pick = w != null
-                        ? BndCtl.UpdatePassScreenWvar && (!w.FromMRLT || BndCtl.IncludeMRLTVarsAsCandidates) && !w.FromRLT
+                        ? BndCtl.UpdatePassScreenWvar && (w.FromMRLT ? BndCtl.IncludeMRLTVarsAsCandidates : !w.FromRLT)
                         : v.Name.StartsWith("PURC") ? BndCtl.UpdatePassScreenPURC
                         : v.Name.StartsWith("SELL") ? BndCtl.UpdatePassScreenSELL
                         : v.Name.StartsWith("S") && BndCtl.UpdatePassScreenSxxx;

@@ -191,7 +191,7 @@ namespace PimsGOalgorithm
                 IXLPVariable y = terms[0].Key, x = terms[1].Key;
                 double b = terms[0].Value, a = terms[1].Value, r = e.Rhs;
                 // y's bounds become bounds on x: a x = r - b y (an infinite end of y leaves that end of x free)
-                double[] ends = new[] { y.BoundLower, y.BoundUpper }.Select(e => Finite(e) ? (r - b * e) / a : -Math.Sign(b / a) * e).ToArray();
+                double[] ends = new[] { y.BoundLower, y.BoundUpper }.Select(end => Finite(end) ? (r - b * end) / a : -Math.Sign(b / a) * end).ToArray();
                 Tighten(x, ends.Min(), ends.Max());
                 target.RemoveEquation(e);
                 Replace(y, r / b, -a / b, x, false);

@@ -138,11 +138,12 @@ namespace PimsGOManagedLibrary
 
 			DropLRLT_checkbox.Checked = algBndUpdControls.DropInactiveLRLT;
 			DropNRLT_checkbox.Checked = algBndUpdControls.DropInactiveNRLT;
-			// This must come before line 120. If the stored value is false, its handler forces the
-			// next checkbox off. Line 120 then restores the stored value, so both settings are
-			// kept as stored.
+			// This must come before the next box. If the stored value is false, its handler forces
+			// the next checkbox off. The next line then restores the value stored before, so both
+			// settings are kept as stored.
+			bool qualBndIncidFlows = algBndUpdControls.QualBndIncidFlowsInCandList;
 			DetailedQualBnds_checkbox.Checked = algBndUpdControls.PerformDetailedQualityBoundUpdates;
-			QbndFlowsAreCandidates_checkBox.Checked = algBndUpdControls.QualBndIncidFlowsInCandList;
+			QbndFlowsAreCandidates_checkBox.Checked = qualBndIncidFlows;
 			PadListToMax_checkbox.Checked = algBndUpdControls.PadActiveSelectionListToMax;
 			IncludeMRLTVarsInBU_checkBox.Checked =  algBndUpdControls.IncludeMRLTVarsAsCandidates;
 			ActiveRLTCandListRefresh_checkBox.Checked = algBndUpdControls.RefreshActiveRLTVarCandListEachPass;

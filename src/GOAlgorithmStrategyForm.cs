@@ -49,7 +49,11 @@ namespace PimsGOManagedLibrary
 			algControls = algCtrl;
 
 			 //initialize control options for the algorithm related strategies
+			// Unchecking the designer-checked box clears the refresh flag in its handler; loading
+			// the stored setting puts the flag back.
+			bool refreshBndUpd = algControls.AlgBoundUpdateControls.RefreshActiveRLTConstraintSetBndUpd;
 			UseRLTDeactivation_checkBox.Checked = algControls.PerformInactiveRLTAnalysisAfterEachBndUpdate;
+			algControls.AlgBoundUpdateControls.RefreshActiveRLTConstraintSetBndUpd = refreshBndUpd;
 			// Setting Text fires TextChanged, which writes the same value back; that echo is
 			// harmless.
 			RLTReactivationSucc_textBox.Text = algControls.PostCRInactiveRLTAnalysisRepeat.ToString();
@@ -58,7 +62,7 @@ namespace PimsGOManagedLibrary
 			StrictViolCE_checkBox.Checked = algControls.CEviolationTestStrict;
 			SelectiveCEdeact_checkBox.Checked = algControls.CRselectiveCEdeactivation;
 			ApplyCRObjUppBnd_checkBox.Checked = algControls.ApplyCRObjUpperBnd;
-            DfltCRObjUpBnd_textBox.Text = String.Format("{0:G6}",algControls.DefaultCRObjUpperBnd);
+            DfltCRObjUpBnd_textBox.Text = algControls.DefaultCRObjUpperBnd.ToString();
 			// Any nonzero strategy value is shown as "keep active"; it is rewritten as 1 only if
 			// the user changes the radio buttons.
 			if(algControls.CRPartialDeactivationStrategy == 0)
@@ -297,7 +301,7 @@ namespace PimsGOManagedLibrary
 				}
 				else
 				{
-					DfltCRObjUpBnd_textBox.Text = String.Format("{0:G6}",algControls.DefaultCRObjUpperBnd);
+					DfltCRObjUpBnd_textBox.Text = algControls.DefaultCRObjUpperBnd.ToString();
 				}
 			}
 			catch(Exception)
@@ -307,7 +311,7 @@ namespace PimsGOManagedLibrary
 				DfltCRObjUpBnd_textBox.BackColor = System.Drawing.SystemColors.Highlight;
 				MessageBox.Show(Strings.InvalidEntryMsg);
 				DfltCRObjUpBnd_textBox.BackColor = System.Drawing.SystemColors.Window;
-				DfltCRObjUpBnd_textBox.Text = String.Format("{0:G6}",algControls.DefaultCRObjUpperBnd);
+				DfltCRObjUpBnd_textBox.Text = algControls.DefaultCRObjUpperBnd.ToString();
 			}
 		}
 

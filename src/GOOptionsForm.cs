@@ -428,7 +428,11 @@ namespace PimsGOManagedLibrary
 			// IncludeWVarBounds is an integer. Any positive value counts as checked, and the
 			// handler writes back only 1 or 0.
 			GenWVarBnds_checkBox.Checked = pGenControl.IncludeWVarBounds > 0;
+			// Unchecking the designer-checked box clears the refresh box in its handler; the
+			// stored refresh setting is shown again after it.
+			bool refreshBndUpd = RefreshBURLTSet_checkBox.Checked;
 			UseRLTDeactivation_checkBox.Checked = gpAlgControls.PerformInactiveRLTAnalysisAfterEachBndUpdate;
+			RefreshBURLTSet_checkBox.Checked = refreshBndUpd;
 			RLTReactivationSucc_textBox.Text = gpAlgControls.PostCRInactiveRLTAnalysisRepeat.ToString();
 			RelDeltaSuccCRObjTol_textBox.Text = gpAlgControls.RelativeDeltaSuccCRObjValTol.ToString();
 			StrictRLTViol_checkBox.Checked = gpAlgControls.RLTviolationTestStrict;
@@ -437,7 +441,7 @@ namespace PimsGOManagedLibrary
 			ApplyCRObjUppBnd_checkBox.Checked = gpAlgControls.ApplyCRObjUpperBnd;
 			// G6 keeps large bounds readable, for example 1E+30 rather than a long digit string.
 			// The Leave handler uses the same format when it restores the text.
-			DfltCRObjUpBnd_textBox.Text = String.Format("{0:G6}",gpAlgControls.DefaultCRObjUpperBnd);
+			DfltCRObjUpBnd_textBox.Text = gpAlgControls.DefaultCRObjUpperBnd.ToString();
 			// Strategy 0 selects full deactivation, and any other value selects keep-active.
 			// Checking a radio button fires its handler, which writes 0 or 1, so values other than
 			// 0 and 1 are normalised to 1.
@@ -1858,6 +1862,7 @@ namespace PimsGOManagedLibrary
 			// result is not checked, so whatever the dialog left in the arrays is copied back.
 			MultiStartOptionsForm optionsForm = new MultiStartOptionsForm(ref msIOptArray, ref msDOptArray, msDefaultIOptArray, msDefaultDOptArray);
 			optionsForm.ShowDialog();
+			optionsForm.Dispose();
 
             // Copies every edited value back into the controls in the same slot order used when
             // filling the arrays.
@@ -1966,6 +1971,7 @@ namespace PimsGOManagedLibrary
 			// The results are written back whatever the dialog result is.
 			MultiStartOptionsForm optionsForm = new MultiStartOptionsForm(ref msIOptArray, ref msDOptArray, msDefaultIOptArray, msDefaultDOptArray);
 			optionsForm.ShowDialog();
+			optionsForm.Dispose();
             // Only ActiveIntOptionsArray is tested, yet the double array is written here too, so
             // both are assumed to exist together.
             if (gpAlgControls.ActiveIntOptionsArray != null)
@@ -2453,17 +2459,17 @@ namespace PimsGOManagedLibrary
 			{
 				double temp = Convert.ToDouble(this.DfltCRObjUpBnd_textBox.Text);
 				// Zero and positive bounds are accepted. A negative entry restores the stored
-				// value in G6 format.
+				// value.
 				if(temp >= 0 ) this.gpAlgControls.DefaultCRObjUpperBnd = temp;
 				else this.DfltCRObjUpBnd_textBox.Text = 
-						 String.Format("{0:G6}",gpAlgControls.DefaultCRObjUpperBnd);
+						 gpAlgControls.DefaultCRObjUpperBnd.ToString();
 			}
 			catch (Exception)
 			{
 				DfltCRObjUpBnd_textBox.BackColor = SystemColors.Highlight;
 				MessageBox.Show(Strings.InvalidEntryMsg);
 				DfltCRObjUpBnd_textBox.BackColor = SystemColors.Window;
-				DfltCRObjUpBnd_textBox.Text = String.Format("{0:G6}",gpAlgControls.DefaultCRObjUpperBnd);
+				DfltCRObjUpBnd_textBox.Text = gpAlgControls.DefaultCRObjUpperBnd.ToString();
 			}
 		}
 
@@ -2476,13 +2482,18 @@ namespace PimsGOManagedLibrary
 
 			try
 			{
-				// Parse errors are swallowed, and a negative value is ignored without restoring
-				// the text, so the box can show a value that was never stored.
+				// A negative value restores the stored count; text that is no count is reported.
 				int temp = Convert.ToInt32(RLTReactivationSucc_textBox.Text);
 				if(temp >= 0 ) this.gpAlgControls.PostCRInactiveRLTAnalysisRepeat = temp;
+				else RLTReactivationSucc_textBox.Text = gpAlgControls.PostCRInactiveRLTAnalysisRepeat.ToString();
 			}
 			catch (Exception)
-			{}
+			{
+				RLTReactivationSucc_textBox.BackColor = SystemColors.Highlight;
+				MessageBox.Show(Strings.InvalidEntryMsg);
+				RLTReactivationSucc_textBox.BackColor = SystemColors.Window;
+				RLTReactivationSucc_textBox.Text = gpAlgControls.PostCRInactiveRLTAnalysisRepeat.ToString();
+			}
 		}
 
 		private void RelDeltaSuccCRObjTol_textBox_Leave(object sender, System.EventArgs e)

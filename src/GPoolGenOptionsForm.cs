@@ -85,8 +85,11 @@ namespace PimsGOManagedLibrary
 			RLTOrigRows_checkbox.Checked = (pGenControl.GenRLTOriginalRows > 0);
 			RLTCollLinear_checkBox.Checked = (pGenControl.GenRLTCollateralLinear > 0);
 			// This is loaded before the individual transform boxes. If it is checked, its handler
-			// clears them, and the lines below then restore each one from pGenControl. Restoring a
-			// checked box also clears this box again.
+			// clears them and their handlers clear the stored flags; the flags are put back below,
+			// so "no transforms" shows its boxes unchecked and keeps what they stored.
+			bool[] storedTransforms = { pGenControl.PerformRBALSubstitutions, pGenControl.PerformGenLinSubstitutions,
+				pGenControl.PerformNLReplacements, pGenControl.PerformFixedVariableEliminations,
+				pGenControl.PerformSingletonRowEliminations, pGenControl.PerformRangeRowSplitting };
 			NoTransforms_checkBox.Checked = !pGenControl.TransformOriginal;
 
             RBALSub_checkBox.Checked = pGenControl.PerformRBALSubstitutions;
@@ -98,6 +101,15 @@ namespace PimsGOManagedLibrary
             QualityBndAnalysis_checkBox.Checked = pGenControl.PerformPinchedQualityBndAnalysis;
             MRLTDecomp_checkBox.Checked = pGenControl.PerformMultiBlTermRowsReduction;
             TrilinearityReduction_checkBox.Checked = pGenControl.PerformTrilinearReductionToBilinear;
+			if (NoTransforms_checkBox.Checked)
+			{
+				pGenControl.PerformRBALSubstitutions = storedTransforms[0];
+				pGenControl.PerformGenLinSubstitutions = storedTransforms[1];
+				pGenControl.PerformNLReplacements = storedTransforms[2];
+				pGenControl.PerformFixedVariableEliminations = storedTransforms[3];
+				pGenControl.PerformSingletonRowEliminations = storedTransforms[4];
+				pGenControl.PerformRangeRowSplitting = storedTransforms[5];
+			}
 			// SummaryLevel 1 selects Medium, 0 selects None, and any other value selects High. Low
 			// is never selected on load.
 			if (pGenControl.SummaryLevel == 1)

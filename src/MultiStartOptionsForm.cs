@@ -224,9 +224,7 @@ namespace PimsGOManagedLibrary
 				MSSolnCompareAlg_comboBox.SelectedIndex = msIOptArray[i_ms_CompareAlg];
 			else
 				MSSolnCompareAlg_comboBox.SelectedIndex = 1;
-			// This accepts up to 4 although only three items are added. Index 4 would make the
-			// SelectedIndex assignment throw.
-			if (msIOptArray[i_ms_VarsToRandomize] >= 0 && msIOptArray[i_ms_VarsToRandomize] <= 4)
+			if (msIOptArray[i_ms_VarsToRandomize] >= 0 && msIOptArray[i_ms_VarsToRandomize] <= 2)
 				MSVarsToRandomize_comboBox.SelectedIndex = msIOptArray[i_ms_VarsToRandomize];
 			else
 				MSVarsToRandomize_comboBox.SelectedIndex = 2;
@@ -1039,10 +1037,11 @@ namespace PimsGOManagedLibrary
 			{
 				// When auto-seed is turned off, the seed the dialog opened with is restored. If
 				// that seed was itself -1, the default is used instead, so the -1 marker is not
-				// shown as a manual seed.
-				if (msInitialIOptArray[i_ms_RandSeed] != -1)
+				// shown as a manual seed. A seed already stored (the fields reloaded after Reset
+				// Defaults) stays.
+				if (msIOptArray[i_ms_RandSeed] == -1 && msInitialIOptArray[i_ms_RandSeed] != -1)
 					msIOptArray[i_ms_RandSeed] = msInitialIOptArray[i_ms_RandSeed];
-				else
+				else if (msIOptArray[i_ms_RandSeed] == -1)
 					msIOptArray[i_ms_RandSeed] = msDefaultIOptArray[i_ms_RandSeed];
 				MS_RandSeed_textBox.Text = msIOptArray[i_ms_RandSeed].ToString();
 				MS_RandSeed_textBox.Enabled = true;
@@ -1089,11 +1088,13 @@ namespace PimsGOManagedLibrary
 
 		/// <summary>
 		/// Routing typing through the Leave logic makes the stored-solutions box track the sample
-		/// count live.
+		/// count live. Text that is not yet a number (an emptied box) waits for Leave.
 		/// </summary>
 		private void NumMSSamp1stNLP_textBox_TextChanged(object sender, System.EventArgs e)
 		{
-			NumMSSamp1stNLP_textBox_Leave(sender,e);
+			int nSamp;
+			if (Int32.TryParse(NumMSSamp1stNLP_textBox.Text, out nSamp))
+				NumMSSamp1stNLP_textBox_Leave(sender,e);
 		}
 
 		/// <summary>

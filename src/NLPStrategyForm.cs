@@ -48,7 +48,7 @@ namespace PimsGOManagedLibrary
 			}
 			else
 			{
-				NLPsupremumvaltextbox.Text = gpAlgControls.InitialNLPObjBound.ToString();
+				NLPsupremumvaltextbox.Text = gpAlgControls.InitialNLPObjBound == -1.0E30 ? "-INF" : gpAlgControls.InitialNLPObjBound.ToString();
 			}
 			// Multistart strategy
 			switch (gpAlgControls.MultiStartStrategy)
@@ -196,15 +196,15 @@ namespace PimsGOManagedLibrary
 		}
 
 		/// <summary>
-		/// The text is parsed with the current culture only when focus leaves the box. On a parse
-		/// failure the box is flashed, a message is shown, and the last accepted bound is put back,
-		/// so gpAlgControls never holds an unparsed value.
+		/// The text is parsed with the current culture only when focus leaves the box; "-INF" is the
+		/// no-bound value. On a parse failure the box is flashed, a message is shown, and the last
+		/// accepted bound is put back, so gpAlgControls never holds an unparsed value.
 		/// </summary>
 		private void NLPsupremumvaltextbox_Leave(object sender, System.EventArgs e)
 		{
 			try
 			{
-				double checkNumber = Convert.ToDouble(NLPsupremumvaltextbox.Text);
+				double checkNumber = NLPsupremumvaltextbox.Text == "-INF" ? -1.0E30 : Convert.ToDouble(NLPsupremumvaltextbox.Text);
 				gpAlgControls.InitialNLPObjBound = checkNumber;
 			}
 			catch (Exception)
@@ -212,7 +212,7 @@ namespace PimsGOManagedLibrary
 				NLPsupremumvaltextbox.BackColor = SystemColors.Highlight;
 				MessageBox.Show(Strings.InvalidEntryMsg);
 				NLPsupremumvaltextbox.BackColor = SystemColors.Window;
-				NLPsupremumvaltextbox.Text = gpAlgControls.InitialNLPObjBound.ToString();
+				NLPsupremumvaltextbox.Text = gpAlgControls.InitialNLPObjBound == -1.0E30 ? "-INF" : gpAlgControls.InitialNLPObjBound.ToString();
 			}
 		}
 

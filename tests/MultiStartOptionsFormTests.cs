@@ -1,7 +1,10 @@
+using System;
+using System.Windows.Forms;
 using Xunit;
 
 namespace PimsGOManagedLibrary.Tests
 {
+    [Collection("Dialogs")]
     public class MultiStartOptionsFormTests
     {
         static int[] Ints() { return new int[] { 10, 10, 60, 5, 7, 1, 2, 10, 100, 1, 1, 0, 3, 4, 2, 0, 0, 1 }; }
@@ -22,6 +25,43 @@ namespace PimsGOManagedLibrary.Tests
             }
             Assert.Equal(Ints(), iOpt);
             Assert.Equal(Doubles(), dOpt);
+        }
+
+        [Fact]
+        public void OpensOnAnyStoredVariableSetAndResetKeepsTheDefaultSeed()
+        {
+            int[] iOpt = Ints(), dflt = Ints();
+            iOpt[6] = 3;
+            dflt[4] = 123;
+            double[] dOpt = Doubles();
+            using (var form = new MultiStartOptionsForm(ref iOpt, ref dOpt, dflt, Doubles()))
+            {
+                Assert.Equal(2, FormDriver.Control<ComboBox>(form, "MSVarsToRandomize_comboBox").SelectedIndex);
+                FormDriver.Control<CheckBox>(form, "AutoSeed_checkBox").Checked = true;
+                FormDriver.Handler(form, "ResetDefaults_button_Click");
+                Assert.Equal("123", FormDriver.Control<TextBox>(form, "MS_RandSeed_textBox").Text);
+            }
+            Assert.Equal(123, iOpt[4]);
+        }
+
+        [Fact]
+        public void SampleCountBoxCanBeEmptiedAndRetyped()
+        {
+            int[] iOpt = Ints();
+            double[] dOpt = Doubles();
+            Form opened = null;
+            using (OptionDialogsTests.OnNewForms(f => { opened = f; f.Close(); }, e => { }))
+            using (var form = new MultiStartOptionsForm(ref iOpt, ref dOpt, Ints(), Doubles()))
+            {
+                var box = FormDriver.Control<TextBox>(form, "NumMSSamp1stNLP_textBox");
+                box.Text = "";
+                Assert.Equal("", box.Text);
+                box.Text = "30";
+                FormDriver.Handler(form, "NumMSSamp1stNLP_textBox_Leave");
+            }
+            Assert.Null(opened);
+            Assert.Equal(30, iOpt[0]);
+            Assert.Equal(30, iOpt[7]);
         }
     }
 }

@@ -171,6 +171,31 @@ namespace PimsGOManagedLibrary.Tests
         }
 
         [Fact]
+        public void GenerationDialogUnderNoTransformsKeepsTheStoredTransformFlags()
+        {
+            var gen = new GPoolGenerationControl { TransformOriginal = false, PerformRBALSubstitutions = true };
+            using (var form = new GPoolGenOptionsForm(gen))
+                Assert.True(FormDriver.Control<CheckBox>(form, "NoTransforms_checkBox").Checked);
+            Assert.False(gen.TransformOriginal);
+            Assert.True(gen.PerformRBALSubstitutions && gen.PerformGenLinSubstitutions && gen.PerformSingletonRowEliminations && gen.PerformFixedVariableEliminations);
+        }
+
+        [Fact]
+        public void NLPStrategyNoBoundShownAsInfinityStaysWhenLeftUnedited()
+        {
+            var alg = new GPoolAlgorithmControl { InitialNLPObjBound = -1.0E30 };
+            Form opened = null;
+            using (OnNewForms(f => { opened = f; f.Close(); }, e => { }))
+            using (var form = new NLPStrategyForm(alg))
+            {
+                FormDriver.Handler(form, "NLPsupremumvaltextbox_Leave");
+                Assert.Equal("-INF", FormDriver.Control<TextBox>(form, "NLPsupremumvaltextbox").Text);
+            }
+            Assert.Null(opened);
+            Assert.Equal(-1.0E30, alg.InitialNLPObjBound);
+        }
+
+        [Fact]
         public void AlgorithmParametersDialogChangesItsOptionsAndOpensTheBoundUpdateDialog()
         {
             var alg = new GPoolAlgorithmControl();

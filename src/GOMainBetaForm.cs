@@ -136,6 +136,7 @@ namespace PimsGOManagedLibrary {
         private delegate void SetProgressBar2CompleteCallback();
         private delegate void SetProgressBar2ValueCallback(int pval);
         private delegate void SetTextCallback(string text);
+        private delegate void RefreshProgressGraphCallback();
         private delegate void StepProgressBar1Callback();
         private delegate void StepProgressBar2Callback();
 
@@ -750,7 +751,10 @@ namespace PimsGOManagedLibrary {
                     logStream.WriteLine("--" + String.Format(PimsGOManagedLibrary.Strings.TotalTime, modelReadTime.ToString()));
                 }
             } catch (Exception e) {
-                String msg = e.Message;
+                HandleException(e, logStream);
+                SetText(PimsGOManagedLibrary.Strings.XMPSReadFailed);
+                errorstate = 1;
+                return;
             }
             SetText(PimsGOManagedLibrary.Strings.Success);
         }
@@ -1390,6 +1394,12 @@ namespace PimsGOManagedLibrary {
             // suppress UI access when running under initial confidence setting.
             if(bInitialCR) return;
 
+            if (sChartDisplay.InvokeRequired)
+            {
+                RefreshProgressGraphCallback callback = new RefreshProgressGraphCallback(RefreshProgressGraph);
+                this.Invoke(callback);
+                return;
+            }
             UpdateChart();
         }
         
@@ -2084,7 +2094,7 @@ namespace PimsGOManagedLibrary {
                    (int) GPoolAlgorithmState.eGPoolAlgorithmHalt.GPoolAlgHaltNo)
                 {
                     SetText(PimsGOManagedLibrary.Strings.AlgInitFailure);
-                    ShowMessageBox(textBox1.Text);
+                    ShowMessageBox(PimsGOManagedLibrary.Strings.AlgInitFailure);
                     // Exit statuses are 99 for a halt, 98 for an LP solver failure, 2 for maximum
                     // passes, 1 for bounds within tolerance, 0 for a small gap, 10 for an unknown
                     // completion, and -1 when the run did not finish.
@@ -2107,13 +2117,13 @@ namespace PimsGOManagedLibrary {
                 (int) GPoolAlgorithmState.eGPoolAlgorithmHalt.GPoolAlgHaltNo)
             {
                 SetText(PimsGOManagedLibrary.Strings.AlgHalted);
-                ShowMessageBox(textBox1.Text);
+                ShowMessageBox(PimsGOManagedLibrary.Strings.AlgHalted);
                 goExitStatus = 99;
             }
             else if (gpAlgorithm.AlgorithmState.LastLPSolverStatus != 0)
             {
                 SetText(PimsGOManagedLibrary.Strings.AbnormalLPSolverFailure); 
-                ShowMessageBox(textBox1.Text);
+                ShowMessageBox(PimsGOManagedLibrary.Strings.AbnormalLPSolverFailure);
                 goExitStatus = 98;
             }
             else
@@ -2204,10 +2214,11 @@ namespace PimsGOManagedLibrary {
 
             //create/rename the solution file
             int pos = xmpsFileSpec.LastIndexOf("\\");
-            // If the three characters taken from the file name do not parse as a number, "000" is
-            // used as the scenario suffix. The solution file is written next to the model file.
-            String scenFilename = xmpsFileSpec.Substring(pos + 10, 3);
+            // If the file name has no three characters there or they do not parse as a number,
+            // "000" is used as the scenario suffix. The solution file is written next to the model file.
+            String scenFilename;
             try {
+                scenFilename = xmpsFileSpec.Substring(pos + 10, 3);
                 System.Convert.ToDouble(scenFilename);
             } catch {
                 scenFilename = "000";
@@ -2237,6 +2248,9 @@ namespace PimsGOManagedLibrary {
         /// <param name="sender"></param>
         /// <param name="e"></param>
         private void ExecuteAlgorithmButton_Click(object sender, System.EventArgs e) {
+            // A run still going on keeps its thread; Pause ends it after the current pass.
+            if (algorithmThread != null && algorithmThread.IsAlive)
+                return;
             
             // activate/initialize the progress bars
             progressBar1.Visible = true;

@@ -44,6 +44,7 @@ namespace PimsGOManagedLibrary
 			mainBetaForm.SetModelName(strModelName);
 			mainBetaForm.SetCaseName(strCaseName);
 			mainBetaForm.ShowDialog();
+			mainBetaForm.Dispose();
 			mainBetaForm = null;
 		}
 			
@@ -71,6 +72,7 @@ namespace PimsGOManagedLibrary
 			mainBetaForm. ReturnMainArrays(ref IntegerSettingsArray, ref DoubleSettingsArray);
 			// Kept for GetGOExitStatus. It stays at -1 until a run sets it.
 			lastGOexitStatus = mainBetaForm.GOExitStatus;
+			mainBetaForm.Dispose();
 			mainBetaForm = null;
 		}
 
@@ -87,6 +89,7 @@ namespace PimsGOManagedLibrary
 			GOOptionsForm optionform = new GOOptionsForm(computeOpts, gpoolalgOpts);
 			optionform.ShowDialog();
 			GOOptionsForm.OptionClassesToMainArrays(computeOpts, gpoolalgOpts, ref IntegerSettingsArray, ref DoubleSettingsArray);
+			optionform.Dispose();
 			optionform = null;
 			computeOpts = null;
 			gpoolalgOpts = null;
@@ -99,6 +102,7 @@ namespace PimsGOManagedLibrary
 		{
 			MultiStartOptionsForm optionform = new MultiStartOptionsForm(ref IntegerSettingsArray, ref DoubleSettingsArray, IntegerDefaultsArray, DoubleDefaultsArray);
 			optionform.ShowDialog();
+			optionform.Dispose();
 			optionform = null;
 		}
 
@@ -200,6 +204,7 @@ namespace PimsGOManagedLibrary
 
 			// Return what the status is (if initialization returned error or not) 
 			lastGOexitStatus = mainBetaForm.GetLastLPStatus();
+			mainBetaForm.Dispose();
 			mainBetaForm = null;
 		}
 		#endregion

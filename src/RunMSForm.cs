@@ -32,12 +32,12 @@ namespace PimsGOManagedLibrary
 			objFnArr = new double[maxNum];
 			this.minPlotValue = minPlotValue;
 			bool YAxisMin = false;
-			// 1E30 means no minimum plot value is set.
-			if (minPlotValue != minPlotDefaultValue)
+			if (YAxisMinFixed)
 			{
 				YAxisMin = true;
 			}
 
+			// 1E30 means no minimum plot value is set.
 			if (this.minPlotValue != minPlotDefaultValue)
 			{
 				plotMessage = String.Format(Strings.OBJFNValsNotPlotted, minPlotValue.ToString()) + Environment.NewLine;
@@ -48,7 +48,7 @@ namespace PimsGOManagedLibrary
 			}
 			if (YAxisMin)
 			{
-				YMinMessage = String.Format(Strings.YAxisMinFixed, minPlotValue.ToString()) + Environment.NewLine;
+				YMinMessage = String.Format(Strings.YAxisMinFixed, YAxisMinValue.ToString()) + Environment.NewLine;
 			}
 			else
 			{
@@ -234,11 +234,11 @@ namespace PimsGOManagedLibrary
 		{
 			if (minPlotValue != minPlotDefaultValue)
 			{
-				sChartDisplay.SubTitle = YMinMessage + sChartDisplay.SubTitle;
+				sChartDisplay.SubTitle = YMinMessage + plotMessage + sChartDisplay.SubTitle;
 			}
 			else
 			{
-				sChartDisplay.SubTitle = plotMessage + sChartDisplay.SubTitle;
+				sChartDisplay.SubTitle = YMinMessage + sChartDisplay.SubTitle;
 			}
 		}
 

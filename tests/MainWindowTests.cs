@@ -11,22 +11,33 @@ namespace PimsGOManagedLibrary.Tests
     public class MainWindowTests
     {
         // The Haverly model copied to a folder of its own; the path as the host passes it (backslash before the file name).
-        static string HostModelPath(string source = null)
+        static string HostModelPath(string source = null, string name = null)
         {
             source = source ?? TestModels.Example("HAVERLYGO001.mps");
+            name = name ?? Path.GetFileName(source);
             string dir = Path.Combine(Path.GetTempPath(), "pimsgo" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            File.Copy(source, Path.Combine(dir, Path.GetFileName(source)));
-            return dir + "\\" + Path.GetFileName(source);
+            File.Copy(source, Path.Combine(dir, name));
+            return dir + "\\" + name;
         }
 
-        // Presses Execute and pumps the window until the worker ends, closing the message boxes it shows.
-        static void Execute(GOMainBetaForm form)
+        static Thread Worker(GOMainBetaForm form)
+        {
+            return (Thread)typeof(GOMainBetaForm).GetField("algorithmThread", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+        }
+
+        // Presses Execute (twice when asked, as a double click does) and pumps the window until the worker ends, closing the message boxes it shows.
+        static void Execute(GOMainBetaForm form, bool pressTwice = false)
         {
             form.Show();
             Application.DoEvents();
             FormDriver.Handler(form, "ExecuteAlgorithmButton_Click");
-            var worker = (Thread)typeof(GOMainBetaForm).GetField("algorithmThread", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+            var worker = Worker(form);
+            if (pressTwice)
+            {
+                FormDriver.Handler(form, "ExecuteAlgorithmButton_Click");
+                Assert.Same(worker, Worker(form));
+            }
             var deadline = DateTime.Now.AddMinutes(2);
             while (worker.IsAlive && DateTime.Now < deadline)
             {
@@ -42,7 +53,7 @@ namespace PimsGOManagedLibrary.Tests
         public void ExecuteOnHaverlyEndsAtTheGlobalOptimumWithExitStatusZero()
         {
             var form = new GOMainBetaForm(HostModelPath(), "");
-            Execute(form);
+            Execute(form, pressTwice: true);
             Assert.Equal("400", FormDriver.Control<TextBox>(form, "NLPObjVal_textBox").Text);
             Assert.Equal("400", FormDriver.Control<TextBox>(form, "CRObjValue_textbox").Text);
             Assert.Equal(0, form.GOExitStatus);
@@ -111,10 +122,12 @@ namespace PimsGOManagedLibrary.Tests
             Assert.Equal(0.5, dbls[GPoolGenerationControl.DbleOptArrayLength + GPoolAlgorithmControl.IdxD_OptimalityGapStopTolerance]);
         }
 
-        [Fact]
-        public void ConvexRelaxationRunWritesTheSolutionFileAndReturnsTheLPStatus()
+        [Theory]
+        [InlineData("HAVERLYGO001.mps", "GOCR_Solution.001")]
+        [InlineData("HAV.mps", "GOCR_Solution.000")]
+        public void ConvexRelaxationRunWritesTheSolutionFileAndReturnsTheLPStatus(string modelName, string solutionName)
         {
-            string model = HostModelPath();
+            string model = HostModelPath(null, modelName);
             string dir = model.Substring(0, model.LastIndexOf('\\'));
             int[] ints;
             double[] dbls;
@@ -128,7 +141,7 @@ namespace PimsGOManagedLibrary.Tests
             int status = 0;
             go.GetGOExitStatus(ref status);
             Assert.Equal(1, status);
-            string solution = File.ReadAllText(Path.Combine(dir, "GOCR_Solution.001"));
+            string solution = File.ReadAllText(Path.Combine(dir, solutionName));
             Assert.Contains("PROFIT ", solution);
             Assert.Contains("W_FPX_QPOOL ", solution);
         }

@@ -604,7 +604,7 @@ namespace PimsGOManagedLibrary {
                 
                 DateTime startT = DateTime.Now;
                 DateTime endT;
-                double modelReadTime;
+                double elapsedSeconds;
                 
                 // default manager:
                 IXMPSManager mpsMgr = new XMPSManager();
@@ -643,10 +643,10 @@ namespace PimsGOManagedLibrary {
                         else if (pXLPOrigNLP.MatrixIncludesObjective)
                         {
                             // look for costed (type 1)
-                            if (pXLPOrigNLP.IEquationCollection.EqnTypeCount((short)1) != 0)
+                            if (pXLPOrigNLP.IEquationCollection.EqnTypeCount(XLPEquation.EqnTypeCosted) != 0)
                             {
                                 foreach (IXLPEquation pEqn in pXLPOrigNLP.IEquationCollection)
-                                    if (pEqn.EqnType == 1)
+                                    if (pEqn.EqnType == XLPEquation.EqnTypeCosted)
                                     {
                                         pXLPOrigNLP.ObjectiveRow = pEqn;
                                         break;
@@ -655,7 +655,7 @@ namespace PimsGOManagedLibrary {
                             else
                                 // look for non-binding (type 5)
                                 foreach (IXLPEquation pEqn in pXLPOrigNLP.IEquationCollection)
-                                if (pEqn.EqnType == 5)
+                                if (pEqn.EqnType == XLPEquation.EqnTypeFree)
                                 {
                                     pXLPOrigNLP.ObjectiveRow = pEqn;
                                     break;
@@ -674,8 +674,8 @@ namespace PimsGOManagedLibrary {
                         endT = DateTime.Now;
                         // Ticks are 100 ns units, so dividing by 1e7 gives seconds; 25,000,000
                         // ticks is 2.5 s.
-                        modelReadTime = (endT.Ticks - startT.Ticks) / 10000000.0;
-                        logStream.WriteLine("--" + String.Format(PimsGOManagedLibrary.Strings.MPSReadTime, modelReadTime.ToString()));
+                        elapsedSeconds = (endT.Ticks - startT.Ticks) / (double) TICKS_PER_SEC;
+                        logStream.WriteLine("--" + String.Format(PimsGOManagedLibrary.Strings.MPSReadTime, elapsedSeconds.ToString()));
                     }
                     
                 } catch (Exception e) {
@@ -692,8 +692,6 @@ namespace PimsGOManagedLibrary {
                 
                 endT = DateTime.Now;
                 
-                IXLPVariableList varList = pXLPOrigNLP.IVariableCollection;
-                
                 // repeat evaluation (here done once) to avoid machine peculiarities
                 // of allocation and timing of first execution unit. needs to be averaged
                 // out if we are to get a good idea of time.
@@ -704,8 +702,8 @@ namespace PimsGOManagedLibrary {
                 if (doTimings) {
                     // delta in seconds
                     DateTime mdEvalEnd = DateTime.Now;
-                    modelReadTime = (mdEvalEnd.Ticks - endT.Ticks) / 10000000.0;
-                    logStream.WriteLine("--" + String.Format(PimsGOManagedLibrary.Strings.ModelEvalTime, modelReadTime.ToString()));
+                    elapsedSeconds = (mdEvalEnd.Ticks - endT.Ticks) / (double) TICKS_PER_SEC;
+                    logStream.WriteLine("--" + String.Format(PimsGOManagedLibrary.Strings.ModelEvalTime, elapsedSeconds.ToString()));
                 }
                 endT = DateTime.Now;
                 
@@ -743,12 +741,12 @@ namespace PimsGOManagedLibrary {
                 if (doTimings) {
                     // delta in seconds
                     DateTime mdDisplayEnd = DateTime.Now;
-                    modelReadTime = (mdDisplayEnd.Ticks - endT.Ticks) / 10000000.0;
-                    logStream.WriteLine("--" + String.Format(PimsGOManagedLibrary.Strings.ModelDisplayTime, modelReadTime.ToString()));
+                    elapsedSeconds = (mdDisplayEnd.Ticks - endT.Ticks) / (double) TICKS_PER_SEC;
+                    logStream.WriteLine("--" + String.Format(PimsGOManagedLibrary.Strings.ModelDisplayTime, elapsedSeconds.ToString()));
                     
                     // delta in seconds
-                    modelReadTime = (mdDisplayEnd.Ticks - startT.Ticks) / 10000000.0;
-                    logStream.WriteLine("--" + String.Format(PimsGOManagedLibrary.Strings.TotalTime, modelReadTime.ToString()));
+                    elapsedSeconds = (mdDisplayEnd.Ticks - startT.Ticks) / (double) TICKS_PER_SEC;
+                    logStream.WriteLine("--" + String.Format(PimsGOManagedLibrary.Strings.TotalTime, elapsedSeconds.ToString()));
                 }
             } catch (Exception e) {
                 HandleException(e, logStream);
@@ -2349,12 +2347,13 @@ namespace PimsGOManagedLibrary {
             
             // get set of solutions we are going to chart
             double bestValue;
-            // oCntMS only sizes the array. cntMultiStart remains the real count of values copied.
-            int oCntMS = cntMultiStart;
-            if (oCntMS < 1) oCntMS = 1;
+            // objValuesArraySize only sizes the array. cntMultiStart remains the real count of values
+            // copied.
+            int objValuesArraySize = cntMultiStart;
+            if (objValuesArraySize < 1) objValuesArraySize = 1;
             // The array holds at least one slot even with no multi-start values. Later reads of
             // objValuesArray[0] are only made when cntMultiStart is above zero.
-            double[] objValuesArray = new double[oCntMS];
+            double[] objValuesArray = new double[objValuesArraySize];
             if(cntMultiStart > 0)
             {
                 for (int i = 0; i < cntMultiStart; i++)
@@ -2618,7 +2617,7 @@ namespace PimsGOManagedLibrary {
             IXLPMgr xlpMgr = pNlp;
             // Only variables whose names start with "Q" are changed, and the QVBL and QWBL
             // families are excluded.
-            foreach(IXLPVariable xlpVar in (IXLPVariableList) xlpMgr.IVariableCollection) {
+            foreach(IXLPVariable xlpVar in xlpMgr.IVariableCollection) {
                 // weed out non-quality variables
                 if(xlpVar.Name.StartsWith("Q") && !xlpVar.Name.StartsWith("QVBL")
                    && !xlpVar.Name.StartsWith("QWBL")) {
@@ -2670,7 +2669,7 @@ namespace PimsGOManagedLibrary {
 
             // initialize vrs
             IXLPMgr xlpMgr = pNlp;
-            foreach(IXLPVariable xlpVar in (IXLPVariableList) xlpMgr.IVariableCollection) {
+            foreach(IXLPVariable xlpVar in xlpMgr.IVariableCollection) {
                 // weed out non-quality variables
                 if(xlpVar.Name.StartsWith("Q") && !xlpVar.Name.StartsWith("QVBL")
                     && !xlpVar.Name.StartsWith("QWBL")) {
@@ -2725,7 +2724,7 @@ namespace PimsGOManagedLibrary {
             // initialize vars
             IXLPMgr xlpMgr = pNlp;
 
-            foreach (IXLPVariable xlpVar in (IXLPVariableList)xlpMgr.IVariableCollection)
+            foreach (IXLPVariable xlpVar in xlpMgr.IVariableCollection)
             {
                 if (xlpVar.Name.StartsWith("PURC") && xlpVar.BoundLower == 0.0)
                 {

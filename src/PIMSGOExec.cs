@@ -63,13 +63,13 @@ namespace PimsGOManagedLibrary
 			[MarshalAs(UnmanagedType.SafeArray, SafeArraySubType=VarEnum.VT_I4)] Int32[] IntegerDefaultsArray, 
 			[MarshalAs(UnmanagedType.SafeArray, SafeArraySubType=VarEnum.VT_R8)] Double[] DoubleDefaultsArray)
 		{
-			IntPtr ptr1 = new System.IntPtr(pimsXslpCtrlPtr);
+			IntPtr pimsXslpCtrlIntPtr = new System.IntPtr(pimsXslpCtrlPtr);
 			mainBetaForm = new GOMainBetaForm(pathString, systemDir, true, IntegerSettingsArray, DoubleSettingsArray, IntegerDefaultsArray, DoubleDefaultsArray);
-			mainBetaForm.PimsXSLPControlPtr = ptr1;
-			mainBetaForm. SetModelName(strModelName);
-			mainBetaForm. SetCaseName(strCaseName);
-			mainBetaForm. ShowDialog();
-			mainBetaForm. ReturnMainArrays(ref IntegerSettingsArray, ref DoubleSettingsArray);
+			mainBetaForm.PimsXSLPControlPtr = pimsXslpCtrlIntPtr;
+			mainBetaForm.SetModelName(strModelName);
+			mainBetaForm.SetCaseName(strCaseName);
+			mainBetaForm.ShowDialog();
+			mainBetaForm.ReturnMainArrays(ref IntegerSettingsArray, ref DoubleSettingsArray);
 			// Kept for GetGOExitStatus. It stays at -1 until a run sets it.
 			lastGOexitStatus = mainBetaForm.GOExitStatus;
 			mainBetaForm.Dispose();
@@ -151,13 +151,13 @@ namespace PimsGOManagedLibrary
 		/// </summary>
 		public void RunConvexRelax(string strOptionFile, Double dInitConfidence)
 		{
-			int nGenerationControlLength = PimsGOalgorithm.GPoolGenerationControl.IntOptArrayLength + PimsGOalgorithm.GPoolAlgorithmControl.IntOptArrayLength + PimsGOalgorithm.GPoolAlgBoundUpdControl.IntOptArrayLength;
-			int nGenerationControlDbleLength = PimsGOalgorithm.GPoolGenerationControl.DbleOptArrayLength + PimsGOalgorithm.GPoolAlgorithmControl.DbleOptArrayLength + PimsGOalgorithm.GPoolAlgBoundUpdControl.DbleOptArrayLength;
+			int intOptionsCount = PimsGOalgorithm.GPoolGenerationControl.IntOptArrayLength + PimsGOalgorithm.GPoolAlgorithmControl.IntOptArrayLength + PimsGOalgorithm.GPoolAlgBoundUpdControl.IntOptArrayLength;
+			int doubleOptionsCount = PimsGOalgorithm.GPoolGenerationControl.DbleOptArrayLength + PimsGOalgorithm.GPoolAlgorithmControl.DbleOptArrayLength + PimsGOalgorithm.GPoolAlgBoundUpdControl.DbleOptArrayLength;
 
-			int [] integerSettingsArray = new int[nGenerationControlLength];
-			Double [] doubleSettingsArray = new Double[nGenerationControlDbleLength];
-			int [] integerDefaultsArray = new int[nGenerationControlLength];
-			Double [] doubleDefaultsArray = new Double[nGenerationControlDbleLength];
+			int [] integerSettingsArray = new int[intOptionsCount];
+			Double [] doubleSettingsArray = new Double[doubleOptionsCount];
+			int [] integerDefaultsArray = new int[intOptionsCount];
+			Double [] doubleDefaultsArray = new Double[doubleOptionsCount];
 					
 			string tmps;
 			int lastslash = pathString.LastIndexOf('\\');
@@ -176,7 +176,7 @@ namespace PimsGOManagedLibrary
 					// IndexOutOfRangeException.
 					while ((tmps = textIn.ReadLine()) != null && tmps != "")
 					{
-						integerSettingsArray[k++] = (int) Convert.ToInt32(tmps);
+						integerSettingsArray[k++] = Convert.ToInt32(tmps);
 					}
 					k = 0;
 					while ((tmps = textIn.ReadLine()) != null && tmps != "")
@@ -186,7 +186,7 @@ namespace PimsGOManagedLibrary
 					k = 0;
 					while ((tmps = textIn.ReadLine()) != null && tmps != "")
 					{
-						integerDefaultsArray[k++] = (int) Convert.ToInt32(tmps);
+						integerDefaultsArray[k++] = Convert.ToInt32(tmps);
 					}
 					k = 0;
 					while ((tmps = textIn.ReadLine()) != null && tmps != "")

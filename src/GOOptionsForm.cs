@@ -439,7 +439,6 @@ namespace PimsGOManagedLibrary
 			StrictViolCE_checkBox.Checked = gpAlgControls.CEviolationTestStrict;
 			SelectiveCEdeact_checkBox.Checked = gpAlgControls.CRselectiveCEdeactivation;
 			ApplyCRObjUppBnd_checkBox.Checked = gpAlgControls.ApplyCRObjUpperBnd;
-			// G6 keeps large bounds readable, for example 1E+30 rather than a long digit string.
 			// The Leave handler uses the same format when it restores the text.
 			DfltCRObjUpBnd_textBox.Text = gpAlgControls.DefaultCRObjUpperBnd.ToString();
 			// Strategy 0 selects full deactivation, and any other value selects keep-active.
@@ -489,27 +488,27 @@ namespace PimsGOManagedLibrary
 			 double[] dblOptionArray3 = new double[PimsGOalgorithm.GPoolAlgBoundUpdControl.DbleOptArrayLength];
 			 double[] dblDefaultArray3 = new double[PimsGOalgorithm.GPoolAlgBoundUpdControl.DbleOptArrayLength];
 			 
-			 int intArrayIdx1 = 0;
-			 int dblArrayIdx1 = 0;
+			 int intMainArrayIdx = 0;
+			 int dblMainArrayIdx = 0;
 			 // copy parameter blocks to 3 different int and double arrays
-			 System.Array.Copy(fullIntOptArray, intArrayIdx1, intOptionArray1, 0, PimsGOalgorithm.GPoolGenerationControl.IntOptArrayLength);
-			 System.Array.Copy(fullIntDefltArray, intArrayIdx1, intDefaultArray1, 0, PimsGOalgorithm.GPoolGenerationControl.IntOptArrayLength);
-			 System.Array.Copy(fullDblOptArray, dblArrayIdx1, dblOptionArray1, 0, PimsGOalgorithm.GPoolGenerationControl.DbleOptArrayLength);
-			 System.Array.Copy(fullDblDefltArray, dblArrayIdx1, dblDefaultArray1, 0, PimsGOalgorithm.GPoolGenerationControl.DbleOptArrayLength);
+			 System.Array.Copy(fullIntOptArray, intMainArrayIdx, intOptionArray1, 0, PimsGOalgorithm.GPoolGenerationControl.IntOptArrayLength);
+			 System.Array.Copy(fullIntDefltArray, intMainArrayIdx, intDefaultArray1, 0, PimsGOalgorithm.GPoolGenerationControl.IntOptArrayLength);
+			 System.Array.Copy(fullDblOptArray, dblMainArrayIdx, dblOptionArray1, 0, PimsGOalgorithm.GPoolGenerationControl.DbleOptArrayLength);
+			 System.Array.Copy(fullDblDefltArray, dblMainArrayIdx, dblDefaultArray1, 0, PimsGOalgorithm.GPoolGenerationControl.DbleOptArrayLength);
 			 // The running offsets advance by the block just copied. The int and double offsets
 			 // move independently because each class has its own lengths.
-			 intArrayIdx1 += PimsGOalgorithm.GPoolGenerationControl.IntOptArrayLength;
-			 dblArrayIdx1 += PimsGOalgorithm.GPoolGenerationControl.DbleOptArrayLength;
-			 System.Array.Copy(fullIntOptArray, intArrayIdx1, intOptionArray2, 0, PimsGOalgorithm.GPoolAlgorithmControl.IntOptArrayLength);
-			 System.Array.Copy(fullIntDefltArray, intArrayIdx1, intDefaultArray2, 0, PimsGOalgorithm.GPoolAlgorithmControl.IntOptArrayLength);
-			 System.Array.Copy(fullDblOptArray, dblArrayIdx1, dblOptionArray2, 0, PimsGOalgorithm.GPoolAlgorithmControl.DbleOptArrayLength);
-			 System.Array.Copy(fullDblDefltArray, dblArrayIdx1, dblDefaultArray2, 0, PimsGOalgorithm.GPoolAlgorithmControl.DbleOptArrayLength);
-			 intArrayIdx1 += PimsGOalgorithm.GPoolAlgorithmControl.IntOptArrayLength;
-			 dblArrayIdx1 += PimsGOalgorithm.GPoolAlgorithmControl.DbleOptArrayLength;
-			 System.Array.Copy(fullIntOptArray, intArrayIdx1, intOptionArray3, 0, PimsGOalgorithm.GPoolAlgBoundUpdControl.IntOptArrayLength);
-			 System.Array.Copy(fullIntDefltArray, intArrayIdx1, intDefaultArray3, 0, PimsGOalgorithm.GPoolAlgBoundUpdControl.IntOptArrayLength);
-			 System.Array.Copy(fullDblOptArray, dblArrayIdx1, dblOptionArray3, 0, PimsGOalgorithm.GPoolAlgBoundUpdControl.DbleOptArrayLength);
-			 System.Array.Copy(fullDblDefltArray, dblArrayIdx1, dblDefaultArray3, 0, PimsGOalgorithm.GPoolAlgBoundUpdControl.DbleOptArrayLength);
+			 intMainArrayIdx += PimsGOalgorithm.GPoolGenerationControl.IntOptArrayLength;
+			 dblMainArrayIdx += PimsGOalgorithm.GPoolGenerationControl.DbleOptArrayLength;
+			 System.Array.Copy(fullIntOptArray, intMainArrayIdx, intOptionArray2, 0, PimsGOalgorithm.GPoolAlgorithmControl.IntOptArrayLength);
+			 System.Array.Copy(fullIntDefltArray, intMainArrayIdx, intDefaultArray2, 0, PimsGOalgorithm.GPoolAlgorithmControl.IntOptArrayLength);
+			 System.Array.Copy(fullDblOptArray, dblMainArrayIdx, dblOptionArray2, 0, PimsGOalgorithm.GPoolAlgorithmControl.DbleOptArrayLength);
+			 System.Array.Copy(fullDblDefltArray, dblMainArrayIdx, dblDefaultArray2, 0, PimsGOalgorithm.GPoolAlgorithmControl.DbleOptArrayLength);
+			 intMainArrayIdx += PimsGOalgorithm.GPoolAlgorithmControl.IntOptArrayLength;
+			 dblMainArrayIdx += PimsGOalgorithm.GPoolAlgorithmControl.DbleOptArrayLength;
+			 System.Array.Copy(fullIntOptArray, intMainArrayIdx, intOptionArray3, 0, PimsGOalgorithm.GPoolAlgBoundUpdControl.IntOptArrayLength);
+			 System.Array.Copy(fullIntDefltArray, intMainArrayIdx, intDefaultArray3, 0, PimsGOalgorithm.GPoolAlgBoundUpdControl.IntOptArrayLength);
+			 System.Array.Copy(fullDblOptArray, dblMainArrayIdx, dblOptionArray3, 0, PimsGOalgorithm.GPoolAlgBoundUpdControl.DbleOptArrayLength);
+			 System.Array.Copy(fullDblDefltArray, dblMainArrayIdx, dblDefaultArray3, 0, PimsGOalgorithm.GPoolAlgBoundUpdControl.DbleOptArrayLength);
 			 
 			 // now copy the 3 different int/double arrays to the 3 different option classes
 			 genControls = new PimsGOalgorithm.GPoolGenerationControl(intOptionArray1, intDefaultArray1,
@@ -1518,7 +1517,7 @@ namespace PimsGOManagedLibrary
         }
 		#endregion
 
-		#region general routines routines
+		#region general routines
 
 		/// <summary>
 		/// (GenWVarBnds_checkBox_CheckedChanged) : transfers the check box state to the generation controls.
@@ -1915,9 +1914,9 @@ namespace PimsGOManagedLibrary
             // block, so this form's slot order equals the control's array order.
             if (gpAlgControls.ActiveIntOptionsArray != null)
             {
-                System.Array.Copy(gpAlgControls.ActiveIntOptionsArray, (int) PimsGOalgorithm.GPoolAlgorithmControl.IdxI_MultiStart1stNLPLimit, msIOptArray, 0,
+                System.Array.Copy(gpAlgControls.ActiveIntOptionsArray, PimsGOalgorithm.GPoolAlgorithmControl.IdxI_MultiStart1stNLPLimit, msIOptArray, 0,
                                   PimsGOalgorithm.GPoolAlgorithmControl.NumIntMultiStartOptionEntries);
-                System.Array.Copy(gpAlgControls.DefaultIntOptionsArray, (int) PimsGOalgorithm.GPoolAlgorithmControl.IdxI_MultiStart1stNLPLimit, msDefaultIOptArray, 0,
+                System.Array.Copy(gpAlgControls.DefaultIntOptionsArray, PimsGOalgorithm.GPoolAlgorithmControl.IdxI_MultiStart1stNLPLimit, msDefaultIOptArray, 0,
                                   PimsGOalgorithm.GPoolAlgorithmControl.NumIntMultiStartOptionEntries);
             }
             else
@@ -1944,16 +1943,16 @@ namespace PimsGOManagedLibrary
                 msIOptArray[i_ms_ShowPlot] = gpAlgControls.MultiStartShowPlot;
                 // The defaults are still taken from DefaultIntOptionsArray in this branch, so that
                 // array is read even when the active array is null.
-                System.Array.Copy(gpAlgControls.DefaultIntOptionsArray, (int) PimsGOalgorithm.GPoolAlgorithmControl.IdxI_MultiStart1stNLPLimit, msDefaultIOptArray, 0,
+                System.Array.Copy(gpAlgControls.DefaultIntOptionsArray, PimsGOalgorithm.GPoolAlgorithmControl.IdxI_MultiStart1stNLPLimit, msDefaultIOptArray, 0,
                                   PimsGOalgorithm.GPoolAlgorithmControl.NumIntMultiStartOptionEntries);
             }
             if (gpAlgControls.ActiveDbleOptionsArray != null)
             {
                 // The double slice starts at IdxD_MultiStartDistFactor and uses the same
                 // contiguous layout as the int slice.
-                System.Array.Copy(gpAlgControls.ActiveDbleOptionsArray, (int) PimsGOalgorithm.GPoolAlgorithmControl.IdxD_MultiStartDistFactor, msDOptArray, 0,
+                System.Array.Copy(gpAlgControls.ActiveDbleOptionsArray, PimsGOalgorithm.GPoolAlgorithmControl.IdxD_MultiStartDistFactor, msDOptArray, 0,
                                   PimsGOalgorithm.GPoolAlgorithmControl.NumDblMultiStartOptionEntries);
-                System.Array.Copy(gpAlgControls.DefaultDbleOptionsArray, (int) PimsGOalgorithm.GPoolAlgorithmControl.IdxD_MultiStartDistFactor, msDefaultDOptArray, 0,
+                System.Array.Copy(gpAlgControls.DefaultDbleOptionsArray, PimsGOalgorithm.GPoolAlgorithmControl.IdxD_MultiStartDistFactor, msDefaultDOptArray, 0,
                                   PimsGOalgorithm.GPoolAlgorithmControl.NumDblMultiStartOptionEntries);
             }
             else
@@ -1965,7 +1964,7 @@ namespace PimsGOManagedLibrary
                 msDOptArray[i_ms_MinPlotValue] = gpAlgControls.MultiStartMinPlotValue;
                 msDOptArray[i_ms_YAxisMinFixed] = gpAlgControls.MultiStartYAxisMinFixed;
                 msDOptArray[i_ms_YAxisMinValue] = gpAlgControls.MultiStartYAxisMinValue;
-                System.Array.Copy(gpAlgControls.DefaultDbleOptionsArray, (int) PimsGOalgorithm.GPoolAlgorithmControl.IdxD_MultiStartDistFactor, msDefaultDOptArray, 0,
+                System.Array.Copy(gpAlgControls.DefaultDbleOptionsArray, PimsGOalgorithm.GPoolAlgorithmControl.IdxD_MultiStartDistFactor, msDefaultDOptArray, 0,
                                   PimsGOalgorithm.GPoolAlgorithmControl.NumDblMultiStartOptionEntries);
             }
 			// The results are written back whatever the dialog result is.
@@ -1976,9 +1975,9 @@ namespace PimsGOManagedLibrary
             // both are assumed to exist together.
             if (gpAlgControls.ActiveIntOptionsArray != null)
             {
-                System.Array.Copy(msIOptArray, 0, gpAlgControls.ActiveIntOptionsArray, (int) PimsGOalgorithm.GPoolAlgorithmControl.IdxI_MultiStart1stNLPLimit,
+                System.Array.Copy(msIOptArray, 0, gpAlgControls.ActiveIntOptionsArray, PimsGOalgorithm.GPoolAlgorithmControl.IdxI_MultiStart1stNLPLimit,
                                   PimsGOalgorithm.GPoolAlgorithmControl.NumIntMultiStartOptionEntries);
-                System.Array.Copy(msDOptArray, 0, gpAlgControls.ActiveDbleOptionsArray, (int) PimsGOalgorithm.GPoolAlgorithmControl.IdxD_MultiStartDistFactor,
+                System.Array.Copy(msDOptArray, 0, gpAlgControls.ActiveDbleOptionsArray, PimsGOalgorithm.GPoolAlgorithmControl.IdxD_MultiStartDistFactor,
                                   PimsGOalgorithm.GPoolAlgorithmControl.NumDblMultiStartOptionEntries);
                 // After the arrays are patched, the typed properties are refreshed from them so
                 // the two stay consistent.

@@ -159,24 +159,24 @@ namespace PimsGOManagedLibrary
 			// Assigning NumMSSamp1stNLP_textBox.Text below raises TextChanged, which runs the
 			// Leave handler and can overwrite the stored-solutions count with plus or minus the
 			// sample count. Saving it here lets it be put back afterwards.
-			int storsize = msIOptArray[7];
+			int storsize = msIOptArray[i_ms_MaxLocalPtSaved];
 
-			NumMSSamp1stNLP_textBox.Text = msIOptArray[0].ToString();
-			MSMaxSlvNoImprove_textBox.Text = msIOptArray[3].ToString();
-			MSMaxTimeLimit_textBox.Text = msIOptArray[2].ToString();
-			MS_RandSeed_textBox.Text = msIOptArray[4].ToString();
+			NumMSSamp1stNLP_textBox.Text = msIOptArray[i_ms_MaxSolve1stCall].ToString();
+			MSMaxSlvNoImprove_textBox.Text = msIOptArray[i_ms_MaxSolverCallNoImp].ToString();
+			MSMaxTimeLimit_textBox.Text = msIOptArray[i_ms_MaxSolverTime].ToString();
+			MS_RandSeed_textBox.Text = msIOptArray[i_ms_RandSeed].ToString();
 			// -1 means the seed is chosen automatically. Checking the box runs its handler, which
 			// disables and clears the seed field.
-			if (msIOptArray[4] == -1)
+			if (msIOptArray[i_ms_RandSeed] == -1)
 				AutoSeed_checkBox.Checked = true;
 			else
 				AutoSeed_checkBox.Checked = false;
 
 			// Restore the count saved above, undoing any overwrite caused by the sample text box
 			// update.
-			msIOptArray[7] = storsize;
-			MSMaxLocalSolSaved_textBox.Text = (System.Math.Abs(msIOptArray[7])).ToString();
-			MS_MaxTrialPt_textBox.Text = msIOptArray[8].ToString();
+			msIOptArray[i_ms_MaxLocalPtSaved] = storsize;
+			MSMaxLocalSolSaved_textBox.Text = (System.Math.Abs(msIOptArray[i_ms_MaxLocalPtSaved])).ToString();
+			MS_MaxTrialPt_textBox.Text = msIOptArray[i_ms_MaxTrialPt].ToString();
 
 			double mpval = msDOptArray[i_ms_MinPlotValue];
 			// 1e30 stands for "no minimum plot value" and is shown as an empty box. The Leave

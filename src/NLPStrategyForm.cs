@@ -48,7 +48,7 @@ namespace PimsGOManagedLibrary
 			}
 			else
 			{
-				NLPsupremumvaltextbox.Text = gpAlgControls.InitialNLPObjBound == -1.0E30 ? "-INF" : gpAlgControls.InitialNLPObjBound.ToString();
+				NLPsupremumvaltextbox.Text = gpAlgControls.InitialNLPObjBound.ToString();
 			}
 			// Multistart strategy
 			switch (gpAlgControls.MultiStartStrategy)

@@ -31,12 +31,6 @@ namespace PimsGOManagedLibrary
 			// There is one slot per pass, so passes numbered maxNum or higher are dropped.
 			objFnArr = new double[maxNum];
 			this.minPlotValue = minPlotValue;
-			bool YAxisMin = false;
-			if (YAxisMinFixed)
-			{
-				YAxisMin = true;
-			}
-
 			// 1E30 means no minimum plot value is set.
 			if (this.minPlotValue != minPlotDefaultValue)
 			{
@@ -46,7 +40,7 @@ namespace PimsGOManagedLibrary
 			{
 				plotMessage = "";
 			}
-			if (YAxisMin)
+			if (YAxisMinFixed)
 			{
 				YMinMessage = String.Format(Strings.YAxisMinFixed, YAxisMinValue.ToString()) + Environment.NewLine;
 			}
@@ -184,7 +178,7 @@ namespace PimsGOManagedLibrary
 			// With a minimum set, the axis starts at that minimum and ends at the largest of
 			// start+2, start*2 and the current end. For example, minimum 10 with first value 50
 			// gives max(12, 20, 100) = 100.
-			if (minPlotValue != 1E30)
+			if (minPlotValue != minPlotDefaultValue)
 			{
 				yAxis.StartValue = minPlotValue;
 				yAxis.EndValue = System.Math.Max(System.Math.Max(yAxis.StartValue +2, yAxis.StartValue*2), yAxis.EndValue);
@@ -317,11 +311,11 @@ namespace PimsGOManagedLibrary
 				int tempk = nXAxisNext5;
 				if (nXAxisNext5 > 20) 
 				{
-					tempk = (int) (nXAxisNext5/5);
+					tempk = nXAxisNext5/5;
 				}
 				if (nXAxisNext5 > 50)
 				{
-					tempk = (int) (nXAxisNext5/10);
+					tempk = nXAxisNext5/10;
 				}
 				xAxis.LabelNumber = tempk;
 				xAxis.MarkNumber = nXAxisNext5;

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using PimsGOalgorithm;
 using PimsGOxlp;
@@ -52,11 +50,7 @@ namespace PimsGOManagedLibrary.Tests
         [Fact]
         public void EvaluatorNarrowsThePoolQualityToItsFeedRangeAndNeverWidens()
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "example", "HAVERLYGO001.mps")))
-                dir = Path.GetDirectoryName(dir);
-            var mgr = new XLPMgr();
-            new XMPSManager { XLPDataMgr = mgr, MPSFileSpec = Path.Combine(dir, "example", "HAVERLYGO001.mps") }.ReadMPSFile();
+            IXLPMgr mgr = TestModels.Haverly();
             IXLPVariable q = mgr.IVariableCollection["QPOOL"];
             q.BoundLower = 0;
             q.BoundUpper = 10;

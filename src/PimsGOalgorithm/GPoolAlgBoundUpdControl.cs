@@ -1,6 +1,6 @@
 namespace PimsGOalgorithm
 {
-    /// <summary>Options choosing the bound-update candidates of a pass (see OPTIONS.md).</summary>
+    /// <summary>Options choosing the bound-update candidates of a pass.</summary>
     public class GPoolAlgBoundUpdControl : GPoolOptionArrays
     {
         public enum UpdateSelectionFilterType

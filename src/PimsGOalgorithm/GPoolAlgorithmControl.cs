@@ -1,7 +1,7 @@
 namespace PimsGOalgorithm
 {
     /// <summary>
-    /// Options of the passes and solves (see OPTIONS.md). The multi-start slots are contiguous from
+    /// Options of the passes and solves. The multi-start slots are contiguous from
     /// IdxI_MultiStart1stNLPLimit / IdxD_MultiStartDistFactor in the order of MultiStartOptionsForm.
     /// </summary>
     public class GPoolAlgorithmControl : GPoolOptionArrays

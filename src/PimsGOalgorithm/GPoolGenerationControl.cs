@@ -3,7 +3,7 @@ using System.Reflection;
 
 namespace PimsGOalgorithm
 {
-    /// <summary>Options of the transformer and the relaxation build (see OPTIONS.md).</summary>
+    /// <summary>Options of the transformer and the relaxation build.</summary>
     public class GPoolGenerationControl : GPoolOptionArrays
     {
         public enum eMRLTStrategy { NoBTRowsMBilinRepl = 0, FlowAnalysisQualitySetsOnly = 1, FullQualityPartitions = 2 }

@@ -2489,7 +2489,7 @@ namespace PimsGOManagedLibrary {
                     // Multi-start points are spread evenly across x from -1 up to just below 0,
                     // ahead of pass 0. With 4 points the x values are -1, -0.75, -0.5 and -0.25.
                     // That is why StartValue becomes -1 whenever multi-start data exist.
-                    double xv = -skipFor + ((double) i * skipFor / (double) cntMultiStart);
+                    double xv = -skipFor + (i * skipFor / cntMultiStart);
                     nlpLineChart.SetData(0, i, xv);
                     nlpLineChart.SetData(1, i, objValuesArray[i]);
                 } // end for(i..
@@ -2499,7 +2499,7 @@ namespace PimsGOManagedLibrary {
                     // The best point uses the same x formula, so its marker sits on its
                     // multi-start point. bestPos may index the value left out by the decrement
                     // above, in which case the marker has no matching line point.
-                    double xbv = -skipFor + ((double) bestPos * skipFor / (double) cntMultiStart);
+                    double xbv = -skipFor + (bestPos * skipFor / cntMultiStart);
                     bestChart.SetData(1, 0, objValuesArray[bestPos]);
                     bestChart.SetData(0, 0, xbv);
                 }
